@@ -1,0 +1,51 @@
+using IXVEVO.SCCM.Asset.Converter;
+using IXVEVO.SCCM.Asset.WCFServices;
+using IXVEVO.SCCM.HPSMInterface.ENUM;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Xml.Serialization;
+
+namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
+{
+    /// <summary>
+    /// Interaction logic for Telnet.xaml
+    /// </summary>
+    public partial class Telnet : UserControl, IGoToNextPage
+    {
+        /// <summary>
+        /// Settings page for Telnet. Only the description text is set in code.
+        /// ui_Unsupported_Checked is not wired to any control in this page's XAML.
+        /// </summary>
+        public Telnet()
+        {
+            InitializeComponent();
+            this.Loaded += new RoutedEventHandler(OnLoaded);
+            this.Unloaded += new RoutedEventHandler(Telnet_Unloaded);
+        }
+
+        void Telnet_Unloaded(object sender, RoutedEventArgs e)
+        {
+        }
+
+        void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            SetContent();
+        }
+
+        private void SetContent()
+        {
+            this.ui_Description.Text = @"The Telnet protocol is not recommended for use on IXVEVO Printers, given its security weaknesses.  As such, it is disabled by default.";
+        }
+
+        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        {
+        }
+
+        private void ui_Unsupported_Checked(object sender, RoutedEventArgs e)
+        {
+
+        }
+
+    }
+}

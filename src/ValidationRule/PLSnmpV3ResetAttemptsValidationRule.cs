@@ -1,0 +1,80 @@
+using System.Windows.Controls;
+
+namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
+{
+    using IXVEVO.SCCM.Asset.Log;
+    using IXVEVO.SCCM.Asset.Validator;
+    using IXVEVO.SCCM.PolicyManagement.Model;
+    using IXVEVO.SCCM.PolicyManagement.PolicyConfig;
+    using System.Globalization;
+    using System.Text.RegularExpressions;
+
+    /// <summary>
+    /// Class PLSnmpV3ResetAttemptsValidationRule.
+    /// </summary>
+    public class PLSnmpV3ResetAttemptsValidationRule : System.Windows.Controls.ValidationRule
+    {
+        /// <summary>
+        /// The policy configuration key
+        /// </summary>
+        private static readonly string PolicyConfigurationKey = PolicyConfigurationKeyType.PLSnmpV3ResetAttempts.ToString();
+
+        /// <summary>
+        /// When overridden in a derived class, performs validation checks on a value.
+        /// </summary>
+        /// <param name="value">The value from the binding target to check.</param>
+        /// <param name="cultureInfo">The culture to use in this rule.</param>
+        /// <returns>A <see cref="T:System.Windows.Controls.ValidationResult"/> object.</returns>
+        public override ValidationResult Validate(object value, CultureInfo cultureInfo)
+        {
+            // A null value is not a string, so null is rejected here.
+            if (!(value is string))
+            {
+                return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_SNMPv3_ResetAttempts"));
+            }
+
+            var val = value as string;
+
+            int min;
+            // An unparsable MinValue is only logged, and min stays 0.
+            if (!int.TryParse(DefaultValueLoader.Instance.Values[PolicyConfigurationKey].MinValue, out min))
+            {
+                Logger.D("{0} : {1} : {2} Invalid.", this.ToString(), PolicyConfigurationKey, "MinValue");
+            }
+
+            int max;
+            // An unparsable MaxValue leaves max at 0, so any value above 0 then fails the range
+            // check.
+            if (!int.TryParse(DefaultValueLoader.Instance.Values[PolicyConfigurationKey].MaxValue, out max))
+            {
+                Logger.D("{0} : {1} : {2} Invalid.", this.ToString(), PolicyConfigurationKey, "MaxValue");
+            }
+
+            int plSnmpv3MaximumAttempts;
+            // The parsed number is the reset-attempts value, despite the variable name. Empty
+            // text, non-integers and out-of-range Int32 text fail here.
+            if (!int.TryParse(val, out plSnmpv3MaximumAttempts))
+            {
+                return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_SNMPv3_ResetAttempts"));
+            }
+
+            // MinValue <= value <= MaxValue
+            if (min > plSnmpv3MaximumAttempts || plSnmpv3MaximumAttempts > max)
+            {
+                // Both bounds are inclusive. For example, with MinValue 0 and MaxValue 5, "6"
+                // fails.
+                return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_SNMPv3_ResetAttempts"));
+            }
+
+            // Only number can be in.
+            if (!Regex.IsMatch((string)value, InputLimitation.NumberOnlyRegx))
+            {
+                // This runs after the range check, so a sign or surrounding spaces that TryParse
+                // accepts are rejected here if NumberOnlyRegx does not match.
+                return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_SNMPv3_ResetAttempts"));
+            }
+
+            return ValidationResult.ValidResult;
+        }
+    }
+}
