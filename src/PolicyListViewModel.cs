@@ -523,7 +523,7 @@ namespace IXVEVO.SCCM.PolicyManagement
                         PolicyList.Add(vm);
                         // The state is compared with the Valid enum name without regard to case. A
                         // null PolicyState throws here.
-                        if (vm.PolicyState.ToLower() == ENUM.PolicyState.Valid.ToString().ToLower())
+                        if (vm.PolicyState.ToLower() == HPSMInterface.ENUM.PolicyState.Valid.ToString().ToLower())
                         {
                             ValidPolicyList.Add(vm);
                         }

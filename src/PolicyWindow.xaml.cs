@@ -34,7 +34,7 @@ namespace IXVEVO.SCCM.PolicyManagement
 
                 var content = converter.Convert(resourcename, null, null, null) as string;
 
-                CommonDialog dialog = new CommonDialog(CommonDialog.CommonDialogType.YES_NO, "Confirm", content, "Yes", "No");
+                CommonDialog dialog = new CommonDialog(CommonDialog.CommonDialogType.YesNo, "Confirm", content, "Yes", "No");
                 dialog.Owner = Window.GetWindow(this);
                 bool? result = dialog.ShowDialog();
                 // Closing the prompt with its system button keeps the window open, while answering

@@ -10,7 +10,6 @@ using IXVEVO.SCCM.Asset.ViewModel;
 using IXVEVO.SCCM.PolicyManagement.Model;
 
 using IXVEVO.SCCM.HPSMInterface.ENUM;
-using IXVEVO.SCCM.HPSMInterface.Command;
 
 using IXVEVO.Hpsm.Web.PolicyMgmt;
 

@@ -5,10 +5,8 @@ using System.Windows;
 using IXVEVO.SCCM.Asset;
 using IXVEVO.SCCM.Asset.ViewModel;
 using IXVEVO.SCCM.PolicyManagement.Model;
-using IXVEVO.SCCM.PolicyManagement.UI;
 
 using IXVEVO.SCCM.HPSMInterface.ENUM;
-using IXVEVO.SCCM.HPSMInterface.Command;
 
 using IXVEVO.Hpsm.Web.PolicyMgmt;
 

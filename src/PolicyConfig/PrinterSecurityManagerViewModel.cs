@@ -2,12 +2,7 @@ using IXVEVO.Hpsm.Web.PolicyMgmt;
 using IXVEVO.SCCM.Asset.ViewModel;
 using IXVEVO.SCCM.HPSMInterface;
 using IXVEVO.SCCM.HPSMInterface.ENUM;
-using IXVEVO.SCCM.PolicyManagement.UI;
-using IXVEVO.SCCM.PolicyManagement.WCF;
-using IXVEVO.SCCM.PolicyManagement.UserConsentView;
 using IXVEVO.SCCM.PolicyManagement.Converter;
-using IXVEVO.SCCM.PolicyManagement.PolicyConfig.CustomTask;
-using IXVEVO.SCCM.Asset.Command;
 
 namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 {

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using IXVEVO.SCCM.DataAccess;
-using IXVEVO.SCCM.PolicyManagement.AdapterInterface;
 using IXVEVO.SCCM.PolicyManagement.ValidationRule;
 using System.Windows.Controls.Primitives;
 

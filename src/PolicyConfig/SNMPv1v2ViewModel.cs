@@ -1,6 +1,5 @@
 using IXVEVO.Hpsm.Web.PolicyMgmt;
 using IXVEVO.SCCM.Asset;
-using IXVEVO.SCCM.Asset.Contracts;
 using IXVEVO.SCCM.Asset.ViewModel;
 using IXVEVO.SCCM.HPSMInterface.ENUM;
 using IXVEVO.SCCM.HPSMInterface.Resources;
@@ -210,7 +209,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                     // The text from the resource manager is adjusted by replacing "Manager" with
                     // "Plug-in" before it is shown.
                     remindmessage = remindmessage.Replace("Manager", "Plug-in");
-                    CommonDialog cd = new CommonDialog(CommonDialog.CommonDialogType.YESNO, "Policy Validation Error", remindmessage, "Yes", "No");
+                    CommonDialog cd = new CommonDialog(CommonDialog.CommonDialogType.YesNo, "Policy Validation Error", remindmessage, "Yes", "No");
                     // ShowDialog returns bool?, so a null result is treated like Yes here.
                     if (cd.ShowDialog() != false)
                     {
@@ -509,7 +508,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 MUIManager muiManager = MUIManager.Instance;
 
                 string remindmessage = muiManager.GetString("idsnmpv1confirmremovewarn", "{0}displaytext") + muiManager.GetString("idsnmpv1confirmremovewarn", "{0}helptext") + "\n" + muiManager.GetString("idsnmpv1confirmremovewarn", "{0}questiontext");
-                CommonDialog cd = new CommonDialog(CommonDialog.CommonDialogType.YESNO, "Policy Validation Error", remindmessage, "Yes", "No");
+                CommonDialog cd = new CommonDialog(CommonDialog.CommonDialogType.YesNo, "Policy Validation Error", remindmessage, "Yes", "No");
                 // Only an explicit No re-includes the group; a null dialog result keeps it
                 // excluded. Setting IsChecked re-enters this method, but the check above is then
                 // false because the group is included.

@@ -1,5 +1,4 @@
 using IXVEVO.SCCM.Asset.Converter;
-using IXVEVO.SCCM.Asset.WCFServices;
 using IXVEVO.SCCM.HPSMInterface.ENUM;
 using System.Windows;
 using System.Windows.Controls;

@@ -12,7 +12,6 @@ using IXVEVO.SCCM.PolicyManagement.ViewModel;
 using System.Windows.Media.Effects;
 using IXVEVO.SCCM.PolicyManagement.Util;
 using IXVEVO.SCCM.PolicyManagement.Model;
-using IXVEVO.SCCM.HPSMInterface.Config;
 using IXVEVO.SCCM.PolicyManagement.PolicyConfig;
 using IXVEVO.SCCM.Asset;
 using IXVEVO.SCCM.HPSMInterface;

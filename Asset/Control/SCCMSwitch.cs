@@ -1,0 +1,32 @@
+using System.Windows;
+using System.Windows.Controls.Primitives;
+
+namespace IXVEVO.SCCM.Asset.Control
+{
+    /// <summary>
+    /// An on/off switch. SwichClick is raised when the user flips it, after IsChecked has changed;
+    /// setting IsChecked from code raises only Checked or Unchecked.
+    /// </summary>
+    public class SCCMSwitch : ToggleButton
+    {
+        public static readonly RoutedEvent SwichClickEvent = EventManager.RegisterRoutedEvent(
+            "SwichClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SCCMSwitch));
+
+        public event RoutedEventHandler SwichClick
+        {
+            add { AddHandler(SwichClickEvent, value); }
+            remove { RemoveHandler(SwichClickEvent, value); }
+        }
+
+        static SCCMSwitch()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(SCCMSwitch), new FrameworkPropertyMetadata(typeof(SCCMSwitch)));
+        }
+
+        protected override void OnClick()
+        {
+            base.OnClick();
+            RaiseEvent(new RoutedEventArgs(SwichClickEvent, this));
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace IXVEVO.SCCM.HPSMInterface
+{
+    /// <summary>
+    /// An error answer of the policy server, or no answer at all. ToString() is the text shown
+    /// to the user.
+    /// </summary>
+    public class HPSMException : Exception
+    {
+        public HPSMException(string message, Exception innerException = null)
+            : base(message, innerException)
+        {
+        }
+
+        public override string ToString()
+        {
+            return "Policy server error: " + Message;
+        }
+    }
+}
