@@ -14,7 +14,6 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
     {
         /// <summary>
         /// Settings page for Telnet. Only the description text is set in code.
-        /// ui_Unsupported_Checked is not wired to any control in this page's XAML.
         /// </summary>
         public Telnet()
         {
