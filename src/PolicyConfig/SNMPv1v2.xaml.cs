@@ -41,8 +41,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 ui_ReadWrite_CommunityName2.Password = vm.ReadWrite_CommunityName2;
             }
             // When the related view model item check passes, the mode can't be changed here.
+            // The check sets the mode on the label without a notice, so the box reads it again.
             if (vm != null && vm.check_relatedVM_item())
             {
+                ui_SNMP1.GetBindingExpression(Selector.SelectedItemProperty).UpdateTarget();
                 ui_SNMP1.IsEnabled = false;
             }
             else

@@ -57,6 +57,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             // and the icon explains why.
             if (viewModel.check_relatedVM_item())
             {
+                // The check turns SNMPv3 on in the label without a notice, so the switch reads it
+                // again.
+                ui_SNMPv3.GetBindingExpression(System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty).UpdateTarget();
                 viewModel.SNMPv3State = false;
                 ui_SNMPv3InfoTooltip.Visibility = System.Windows.Visibility.Visible;
             }
