@@ -32,8 +32,9 @@ namespace IXVEVO.SCCM.PolicyManagement.Tests
 
         [Theory]
         [InlineData("disable", true, "True")]
+        [InlineData("readonly", true, "True")]
         [InlineData("readwrite", false, "false")]
-        public void SNMPv3IsForcedOnOnlyWhileSNMPv1IsDisabled(string v1Access, bool forced, string v3After)
+        public void SNMPv3IsForcedOnWhileSNMPv1IsNotReadWrite(string v1Access, bool forced, string v3After)
         {
             SNMPv3ViewModel v3;
             Pair(v1Access, "false", out v3);

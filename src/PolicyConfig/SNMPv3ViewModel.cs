@@ -552,7 +552,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         #endregion
 
         /// <summary>
-        /// Sets SNMPv3 on when the SNMPv1/v2 group is included and its access is disable.
+        /// Sets SNMPv3 on when the SNMPv1/v2 group is included and its access is not read/write.
         /// Needs SNMPv1VM to be assigned before it is called.
         /// </summary>
         public Boolean check_relatedVM_item()
@@ -560,7 +560,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             SNMPV1Access SNMPv1VMValue = (SNMPV1Access)Enum.Parse(typeof(SNMPV1Access), SNMPv1VM.SNMPv1.value.ToString());
 
             if (SNMPv1VM.IsChecked == true
-                && SNMPv1VMValue == SNMPV1Access.disable)
+                && SNMPv1VMValue != SNMPV1Access.readwrite)
             {
                 this.SNMPv3.value = true;
                 return true;
@@ -576,10 +576,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
             SNMPV1Access SNMPv1VMValue = (SNMPV1Access)Enum.Parse(typeof(SNMPV1Access), SNMPv1VM.SNMPv1.value.ToString());
 
-            // SNMPv3 is being removed while SNMPv1/v2 is included but disabled. Answering "No"
+            // SNMPv3 is being removed while SNMPv1/v2 is included but not read/write. Answering "No"
             // restores SNMPv3 by setting IsChecked, which calls this method again.
             if (SNMPv1VM.IsChecked == true
-                  && SNMPv1VMValue == SNMPV1Access.disable
+                  && SNMPv1VMValue != SNMPV1Access.readwrite
                   && this.IsChecked == false)
             {
                 MUIManager mUIManager = MUIManager.Instance;
