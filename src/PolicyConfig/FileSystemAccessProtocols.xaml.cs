@@ -40,6 +40,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
         public void SetNextButtonEvent(RoutedEventHandler hanlder)
         {
+            ui_NextButton.Click += hanlder;
         }
 
         private void ui_AllowPMLAccess_Checked(object sender, RoutedEventArgs e)

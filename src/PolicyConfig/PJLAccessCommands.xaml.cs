@@ -43,6 +43,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
         public void SetNextButtonEvent(RoutedEventHandler hanlder)
         {
+            ui_NextButton.Click += hanlder;
         }
     }
 }

@@ -84,6 +84,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
         public void SetNextButtonEvent(RoutedEventHandler hanlder)
         {
+            ui_NextButton.Click += hanlder;
         }
 
         private void PasswordBox_PJLPWChanged(object sender, RoutedEventArgs e)

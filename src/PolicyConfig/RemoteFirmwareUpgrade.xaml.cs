@@ -39,6 +39,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
         public void SetNextButtonEvent(RoutedEventHandler hanlder)
         {
+            ui_NextButton.Click += hanlder;
         }
 
     }

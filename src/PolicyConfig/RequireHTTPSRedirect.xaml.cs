@@ -59,6 +59,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// <param name="hanlder"></param>
         public void SetNextButtonEvent(RoutedEventHandler hanlder)
         {
+            ui_NextButton.Click += hanlder;
         }
 
 

@@ -42,6 +42,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
         public void SetNextButtonEvent(RoutedEventHandler hanlder)
         {
+            ui_NextButton.Click += hanlder;
         }
 
         private void ThreeStateSlider_Loaded(object sender, RoutedEventArgs e)

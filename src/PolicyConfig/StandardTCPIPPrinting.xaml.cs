@@ -48,6 +48,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
         public void SetNextButtonEvent(RoutedEventHandler hanlder)
         {
+            ui_NextButton.Click += hanlder;
         }
 
         private void ui_Unsupported_Checked(object sender, RoutedEventArgs e)
