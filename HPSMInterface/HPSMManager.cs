@@ -34,6 +34,7 @@ namespace IXVEVO.SCCM.HPSMInterface
         private static readonly JsonSerializerSettings _JsonSettings = new JsonSerializerSettings
         {
             Converters = { new StringEnumConverter() },
+            DateParseHandling = DateParseHandling.None,
         };
 
         private readonly HttpClient _Client = new HttpClient();
@@ -125,14 +126,14 @@ namespace IXVEVO.SCCM.HPSMInterface
             }
             catch (HttpRequestException ex)
             {
-                throw new HPSMException("The policy server at " + ServerAddress + " can not be reached.", ex);
+                throw new HPSMException("The policy server at " + ServerAddress + " can not be reached: " + ex.GetBaseException().Message);
             }
             if (!response.IsSuccessStatusCode)
             {
                 string message = null;
                 try
                 {
-                    message = JsonConvert.DeserializeAnonymousType(text, new { message = "" }).message;
+                    message = JsonConvert.DeserializeAnonymousType(text, new { message = "" })?.message;
                 }
                 catch (JsonException)
                 {
