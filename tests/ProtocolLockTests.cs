@@ -10,8 +10,7 @@ namespace IXVEVO.SCCM.PolicyManagement.Tests
     {
         private static Dictionary<string, PolicyConfigItem_PolicyLabel> Labels(string key, string value)
         {
-            var label = new PolicyConfigItem_PolicyLabel { Name = key, Include = "true", Valid = "true", Severity = "Media", Remediation = "None", UnsupportedBehavior = "none", labelValue = new LabelValue { value = value, ValueType = "bool" } };
-            return new Dictionary<string, PolicyConfigItem_PolicyLabel> { { key, label } };
+            return PolicyLabels.Create(new Dictionary<string, string> { { key, value } }, key);
         }
 
         // The switch writes the flipped text into the same LabelValue and sets it back, as

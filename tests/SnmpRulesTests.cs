@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using IXVEVO.Hpsm.Web.PolicyMgmt;
+using System.Linq;
 using IXVEVO.SCCM.PolicyManagement.PolicyConfig;
 using Xunit;
 
@@ -12,22 +12,10 @@ namespace IXVEVO.SCCM.PolicyManagement.Tests
     {
         private static SNMPv1v2ViewModel Pair(string v1Access, string v3Value, out SNMPv3ViewModel v3)
         {
-            var labels = new Dictionary<string, PolicyConfigItem_PolicyLabel>();
-            foreach (string key in new[] { "PLSnmpV1", "PLGetCommunityName", "PLSetCommunityName", "PLDefaultCommunityName",
-                "PLSnmpV3", "PLSnmpV3Credentials", "PLSnmpV3UserName", "PLSnmpV3MinPasswordLength", "PLSnmpV3PasswordComplexity",
-                "PLSnmpV3AuthPassphrase", "PLSnmpV3PrivacyPassphrase", "PLSnmpV3EncryptionAlgorithms", "PLSnmpV3AccountLockout",
-                "PLSnmpV3MaximumAttempts", "PLSnmpV3ResetAttempts", "PLSnmpV3LockoutDuration" })
-            {
-                labels.Add(key, new PolicyConfigItem_PolicyLabel { Name = key, Include = "true", Valid = "true", Severity = "Media",
-                    Remediation = "None", UnsupportedBehavior = "none", labelValue = new LabelValue { value = "false", ValueType = "bool" } });
-            }
-            labels[PolicyConfigurationKeys.PLSnmpV1].labelValue = new LabelValue { value = v1Access, ValueType = "string" };
-            labels[PolicyConfigurationKeys.PLSnmpV3].labelValue.value = v3Value;
-            var v1 = new SNMPv1v2ViewModel(labels);
-            v3 = new SNMPv3ViewModel(labels);
-            v1.SNMPv3VM = v3;
-            v3.SNMPv1VM = v1;
-            return v1;
+            var labels = PolicyLabels.Create(new Dictionary<string, string> { { "PLSnmpV1", v1Access }, { "PLSnmpV3", v3Value } }, "PLSnmpV1", "PLSnmpV3");
+            var groups = PolicyLabels.Groups(labels);
+            v3 = groups.OfType<SNMPv3ViewModel>().Single();
+            return groups.OfType<SNMPv1v2ViewModel>().Single();
         }
 
         [Theory]
