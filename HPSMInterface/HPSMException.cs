@@ -8,8 +8,8 @@ namespace IXVEVO.SCCM.HPSMInterface
     /// </summary>
     public class HPSMException : Exception
     {
-        public HPSMException(string message, Exception innerException = null)
-            : base(message, innerException)
+        public HPSMException(string message)
+            : base(message)
         {
         }
 
