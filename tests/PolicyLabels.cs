@@ -52,6 +52,7 @@ namespace IXVEVO.SCCM.PolicyManagement.Tests
 
         /// <summary>
         /// The group view models and their pairs, built as PolicyViewModel.Refresh builds them.
+        /// Refresh itself can't run under Mono, whose Dispatcher has no Invoke(Action).
         /// </summary>
         public static List<PolicyConfigurationGroupViewModel> Groups(Dictionary<string, PolicyConfigItem_PolicyLabel> labels)
         {
