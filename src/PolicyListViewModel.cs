@@ -485,11 +485,17 @@ namespace IXVEVO.SCCM.PolicyManagement
         {
 
             IsAyncOperationRunning = true;
-            await GetPolicyListAsync();
-            OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsEditButtonEnalbed));
-            OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsRemoveButtonEnalbed));
-            OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsUnlockButtonEnalbed));
-            IsAyncOperationRunning = false;
+            try
+            {
+                await GetPolicyListAsync();
+                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsEditButtonEnalbed));
+                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsRemoveButtonEnalbed));
+                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsUnlockButtonEnalbed));
+            }
+            finally
+            {
+                IsAyncOperationRunning = false;
+            }
         }
 
         private Task GetPolicyListAsync()
@@ -541,8 +547,14 @@ namespace IXVEVO.SCCM.PolicyManagement
             // The IDs are captured before the list is reloaded, because reloading replaces every
             // item and clears the selection.
             var checkedDeviceIDs = PolicyList.Where(x => x.IsSelected).Select(y => y.ID).ToList();
-            await DeletePolicyAsync(checkedDeviceIDs);
-            IsAyncOperationRunning = false;
+            try
+            {
+                await DeletePolicyAsync(checkedDeviceIDs);
+            }
+            finally
+            {
+                IsAyncOperationRunning = false;
+            }
         }
 
         /// <summary>
@@ -553,8 +565,14 @@ namespace IXVEVO.SCCM.PolicyManagement
             IsAyncOperationRunning = true;
             var checkedDeviceIDs = new List<string>();
             checkedDeviceIDs.Add(policyId);
-            await DeletePolicyAsync(checkedDeviceIDs);
-            IsAyncOperationRunning = false;
+            try
+            {
+                await DeletePolicyAsync(checkedDeviceIDs);
+            }
+            finally
+            {
+                IsAyncOperationRunning = false;
+            }
         }
 
         private Task DeletePolicyAsync(List<string> checkedDeviceIDs)
@@ -580,8 +598,14 @@ namespace IXVEVO.SCCM.PolicyManagement
         public async Task SavePolicy(PolicyDetails policy, PolicyConfigItem policyConfig, string policyID, bool isValid)
         {
             IsAyncOperationRunning = true;
-            await SavePolicyAsync(policy, policyConfig, policyID, isValid);
-            IsAyncOperationRunning = false;
+            try
+            {
+                await SavePolicyAsync(policy, policyConfig, policyID, isValid);
+            }
+            finally
+            {
+                IsAyncOperationRunning = false;
+            }
         }
 
         public Task SavePolicyAsync(PolicyDetails policy, PolicyConfigItem policyConfig, string policyID, bool isValid)
@@ -605,9 +629,15 @@ namespace IXVEVO.SCCM.PolicyManagement
         public async Task UnlockPolicy(List<string> checkedDeviceIDs)
         {
             IsAyncOperationRunning = true;
-            await UnlockPolicyAsync(checkedDeviceIDs);
-            await GetPolicyListAsync();
-            IsAyncOperationRunning = false;
+            try
+            {
+                await UnlockPolicyAsync(checkedDeviceIDs);
+                await GetPolicyListAsync();
+            }
+            finally
+            {
+                IsAyncOperationRunning = false;
+            }
         }
 
         public Task UnlockPolicyAsync(List<string> checkedDeviceIDs)

@@ -26,9 +26,9 @@ namespace IXVEVO.SCCM.PolicyManagement.Converter
             LabelValue lb = value as LabelValue;
             Origin = lb;
             bool b;
-            // Only "true" or "false", in any letter case, parse; any other text gives null, an
-            // unknown state.
-            if (bool.TryParse(lb.value.ToString(), out b))
+            // Only "true" or "false", in any letter case, parse; any other text or a null value
+            // gives null, an unknown state.
+            if (bool.TryParse(System.Convert.ToString(lb.value), out b))
                 return b;
             return null;
         }

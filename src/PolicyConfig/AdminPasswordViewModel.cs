@@ -357,8 +357,8 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
                     // The reset-versus-duration comparison runs only when both values are present;
                     // an empty one is left to its own validation rule.
-                    if (!String.IsNullOrEmpty(((string)ResetAttemptsAfterSeconds.value).ToString())
-                        && !String.IsNullOrEmpty(((string)LockoutDuration.value).ToString()))
+                    if (!String.IsNullOrEmpty((string)ResetAttemptsAfterSeconds.value)
+                        && !String.IsNullOrEmpty((string)LockoutDuration.value))
                     {
                         int resetAttemptsAfterSeconds = 0;
                         int lockoutDuration = 0;
@@ -374,13 +374,13 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                     }
 
                     result = new PLAdminMaximumAttemptsValidationRule().Validate(
-                                    ((string)MaximumAttempts.value).ToString(), null).IsValid
+                                    (string)MaximumAttempts.value, null).IsValid
                             &&
                             new PLAdminResetAttemptsValidationRule().Validate(
-                                 ((string)ResetAttemptsAfterSeconds.value).ToString(), null).IsValid
+                                 (string)ResetAttemptsAfterSeconds.value, null).IsValid
                             &&
                             new PLAdminLockoutDurationValidationRule().Validate(
-                                 ((string)LockoutDuration.value).ToString(), null).IsValid
+                                 (string)LockoutDuration.value, null).IsValid
                             &&
                             resetVSduration;                     
                 }               
@@ -405,7 +405,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 int intTtemp = 0;
                 // An unparsable minimum length becomes 0, so any password passes the length check;
                 // the minimum length rule below still rejects the value itself.
-                int.TryParse(((string)MinimumPasswordLength.value).ToString(), out intTtemp);
+                int.TryParse((string)MinimumPasswordLength.value, out intTtemp);
                 // Example: minimum "8" with "abcdefg" (7 chars) fails, "abcdefgh" passes.
                 if (AdminPassword1.Length >= intTtemp)
                 {
@@ -413,7 +413,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 }
 
                 return new PLAdminMinPasswordLengthValidationRule().Validate(
-                                    ((string)MinimumPasswordLength.value).ToString(), null).IsValid
+                                    (string)MinimumPasswordLength.value, null).IsValid
                                     && passwordCheck
                                     && result
                                     && minPasswordLengthCheck;

@@ -90,7 +90,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 // An empty stored value is replaced by the loaded default on read, so the first
                 // read can change the label.
-                if (String.IsNullOrEmpty(((string)PLAppletalk.labelValue.value).ToString()))
+                if (String.IsNullOrEmpty((string)PLAppletalk.labelValue.value))
                 {
                     PLAppletalk.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLAppletalk].DefaultValue;
                 }

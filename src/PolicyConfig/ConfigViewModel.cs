@@ -43,13 +43,12 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 {
                     CommonDialog commonDialog = new CommonDialog(CommonDialog.CommonDialogType.YesNoCancel, "Policy Validation Error", "File System Password is being removed from the policy, but is required by included policy items. If the password is not set on the device these policy items can not be remediated. Are you sure you wish to remove it from the policy?", "Yes", "No");
                     commonDialog.ShowDialog();
-                    // Only an explicit "No" puts the password back into the policy. "Yes" and a
-                    // dismissed dialog both leave it removed. Valid has already been set to false
-                    // above and stays false, and no IsChecked change is raised for the reverted
-                    // Include until the call below.
+                    // Only an explicit "No" puts the password back into the policy, Include and
+                    // Valid together. "Yes" and a dismissed dialog both leave it removed, and no
+                    // IsChecked change is raised for the reverted Include until the call below.
                     if (commonDialog.DialogResult == false)
                     {
-                        PLFileSystemPassword.Include = Boolean.TrueString.ToLower();
+                        PLFileSystemPassword.Valid = PLFileSystemPassword.Include = Boolean.TrueString.ToLower();
                     }
                 }
                 OnPropertyChanged("IsChecked");
@@ -241,7 +240,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             get
             {
                 // lazy initialization
-                if (String.IsNullOrEmpty(PLFtp.labelValue.value.ToString()))
+                if (String.IsNullOrEmpty(Convert.ToString(PLFtp.labelValue.value)))
                 {
                     // The Values lookup uses the same key as the settings dictionary, so a default
                     // must exist for that key, or the lookup throws.
@@ -450,7 +449,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             get
             {
                 // lazy initialization
-                if (String.IsNullOrEmpty(PLFtpFirmwareUpdate.labelValue.value.ToString()))
+                if (String.IsNullOrEmpty(Convert.ToString(PLFtpFirmwareUpdate.labelValue.value)))
                 {
                     PLFtpFirmwareUpdate.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLFtpFirmwareUpdate].DefaultValue;
                 }
@@ -638,7 +637,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             get
             {
                 // lazy initialization
-                if (String.IsNullOrEmpty(PLIpx.labelValue.value.ToString()))
+                if (String.IsNullOrEmpty(Convert.ToString(PLIpx.labelValue.value)))
                 {
                     PLIpx.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLIpx].DefaultValue;
                 }

@@ -135,7 +135,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 // Empty values fall back to the loaded default on read, as for each of the four
                 // protocols.
-                if (String.IsNullOrEmpty(((string)PLPmlFileSystemAccess.labelValue.value).ToString()))
+                if (String.IsNullOrEmpty((string)PLPmlFileSystemAccess.labelValue.value))
                 {
                     PLPmlFileSystemAccess.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLPmlFileSystemAccess].DefaultValue;
                 }
@@ -155,7 +155,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
             get
             {
-                if (String.IsNullOrEmpty(((string)PLNfsFileSystemAccess.labelValue.value).ToString()))
+                if (String.IsNullOrEmpty((string)PLNfsFileSystemAccess.labelValue.value))
                 {
                     PLNfsFileSystemAccess.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLNfsFileSystemAccess].DefaultValue;
                 }
@@ -175,7 +175,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
             get
             {
-                if (String.IsNullOrEmpty(((string)PLPsFileSystemAccess.labelValue.value).ToString()))
+                if (String.IsNullOrEmpty((string)PLPsFileSystemAccess.labelValue.value))
                 {
                     PLPsFileSystemAccess.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLPsFileSystemAccess].DefaultValue;
                 }
@@ -195,7 +195,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
             get
             {
-                if (String.IsNullOrEmpty(((string)PLPjlFileSystemAccess.labelValue.value).ToString()))
+                if (String.IsNullOrEmpty((string)PLPjlFileSystemAccess.labelValue.value))
                 {
                     PLPjlFileSystemAccess.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLPjlFileSystemAccess].DefaultValue;
                 }

@@ -67,9 +67,8 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
             get
             {
-                // A null value throws here instead of falling back, since ToString is called
-                // before the empty check.
-                if (string.IsNullOrEmpty(PLIntrusionDetectionPresence.labelValue.value.ToString()))
+                // A null or empty value falls back to the default.
+                if (string.IsNullOrEmpty(Convert.ToString(PLIntrusionDetectionPresence.labelValue.value)))
                 {
                     this.PLIntrusionDetectionPresence.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLIntrusionDetectionPresence].DefaultValue;
                 }

@@ -64,9 +64,8 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
             get
             {
-                // Only an empty string falls back; a null value throws NullReferenceException from
-                // ToString.
-                if (string.IsNullOrEmpty(PLPjlDeviceAccessCommandsEnabled.labelValue.value.ToString()))
+                // A null or empty value falls back to the default.
+                if (string.IsNullOrEmpty(Convert.ToString(PLPjlDeviceAccessCommandsEnabled.labelValue.value)))
                 {
                     this.PLPjlDeviceAccessCommandsEnabled.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLPjlDeviceAccessCommandsEnabled].DefaultValue;
                 }

@@ -107,7 +107,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 // An empty value is replaced with the loader's default and written back into the
                 // entry, so reading this property can change the stored policy.
-                if (String.IsNullOrEmpty(PLRfuUpgrade.labelValue.value.ToString()))
+                if (String.IsNullOrEmpty(Convert.ToString(PLRfuUpgrade.labelValue.value)))
                 {
                     PLRfuUpgrade.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLRfuUpgrade].DefaultValue;
                 }

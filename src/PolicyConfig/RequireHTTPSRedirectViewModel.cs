@@ -103,7 +103,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 // Reading this property with an empty value writes the loader's default into the
                 // entry, so a get can change what is saved.
-                if (String.IsNullOrEmpty(PLHttpsRedirect.labelValue.value.ToString()))
+                if (String.IsNullOrEmpty(Convert.ToString(PLHttpsRedirect.labelValue.value)))
                 {
                     PLHttpsRedirect.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLHttpsRedirect].DefaultValue;
                 }

@@ -63,9 +63,8 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
             get
             {
-                // ToString on a null value throws NullReferenceException, so only an empty string,
-                // not a missing value, gets the default.
-                if (string.IsNullOrEmpty(PLRetainPrintJobs.labelValue.value.ToString()))
+                // A null or empty value gets the default.
+                if (string.IsNullOrEmpty(Convert.ToString(PLRetainPrintJobs.labelValue.value)))
                 {
                     this.PLRetainPrintJobs.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLRetainPrintJobs].DefaultValue;
                 }

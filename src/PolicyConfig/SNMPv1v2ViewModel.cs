@@ -202,7 +202,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 // Leaving readwrite while SNMPv3 is not included prompts the user to include
                 // SNMPv3. The new value is already stored before the dialog, so answering No keeps
                 // the change.
-                if (snmpV1Access != SNMPV1Access.readwrite && !SNMPv3VM.IsChecked)
+                if (snmpV1Access != SNMPV1Access.readwrite && this._OldSNMPV1Access == SNMPV1Access.readwrite && !SNMPv3VM.IsChecked)
                 {
                     MUIManager muiManager = MUIManager.Instance;
                     string remindmessage = muiManager.GetString("idsnmpv3ignoredwarn", "{0}displaytext") + muiManager.GetString("idsnmpv3ignoredwarn", "{0}helptext") + muiManager.GetString("idsnmpv3ignoredwarn", "{0}questiontext");
@@ -242,7 +242,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 // The getter writes the loader's default into the label when the value is empty,
                 // so reading the property can change the policy data.
-                if (string.IsNullOrEmpty(PLSnmpV1.labelValue.value.ToString()))
+                if (string.IsNullOrEmpty(Convert.ToString(PLSnmpV1.labelValue.value)))
                 {
                     PLSnmpV1.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLSnmpV1].DefaultValue;
                 }
@@ -290,7 +290,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             get
             {
 
-                if (string.IsNullOrEmpty(PLDefaultCommunityName.labelValue.value.ToString()))
+                if (string.IsNullOrEmpty(Convert.ToString(PLDefaultCommunityName.labelValue.value)))
                 {
                     PLDefaultCommunityName.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLDefaultCommunityName].DefaultValue;
                 }
@@ -492,6 +492,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             if (SNMPv3VM.IsChecked && vV3State && !bV3Item)
             {
                 SNMPv1.value = SNMPV1Access.readwrite;
+                this._OldSNMPV1Access = SNMPV1Access.readwrite;
                 return true;
             }
             return false;

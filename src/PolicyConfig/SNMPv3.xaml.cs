@@ -52,10 +52,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 viewModel.SNMPv3UserName = x;
             }
 
-            // This line has no null check, so a DataContext that is not an SNMPv3ViewModel throws
-            // here. When it returns true, the switch is disabled through the SNMPv3State binding
-            // and the icon explains why.
-            if (viewModel.check_relatedVM_item())
+            // Without an SNMPv3ViewModel both branches are skipped. When the check returns true,
+            // the switch is disabled through the SNMPv3State binding and the icon explains why.
+            if (viewModel != null && viewModel.check_relatedVM_item())
             {
                 // The check turns SNMPv3 on in the label without a notice, so the switch reads it
                 // again.
@@ -63,7 +62,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 viewModel.SNMPv3State = false;
                 ui_SNMPv3InfoTooltip.Visibility = System.Windows.Visibility.Visible;
             }
-            else
+            else if (viewModel != null)
             {
                 viewModel.SNMPv3State = true;
                 ui_SNMPv3InfoTooltip.Visibility = System.Windows.Visibility.Hidden;

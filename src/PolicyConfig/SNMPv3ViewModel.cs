@@ -500,7 +500,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                     // The reset-after value must not be greater than the lockout duration. For
                     // example, reset 30 with duration 20 fails, and 20 with 30 passes. The
                     // comparison is skipped if either value is empty.
-                    if (String.IsNullOrEmpty(Resetattemptsafter.value.ToString()) == false && String.IsNullOrEmpty(Lockoutduration.value.ToString()) == false)
+                    if (String.IsNullOrEmpty(Convert.ToString(Resetattemptsafter.value)) == false && String.IsNullOrEmpty(Convert.ToString(Lockoutduration.value)) == false)
                     {
                         int resetAttempt = 0, lockoutDuration = 0;
                         // TryParse leaves 0 for text that is not a number, so a bad value is
@@ -515,6 +515,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                         }
                     }
                     lockoutValid = new IXVEVO.SCCM.PolicyManagement.ValidationRule.PLSnmpV3MaximumAttemptsValidationRule().Validate(Maximumattempts.value, null).IsValid &&
+                                    new IXVEVO.SCCM.PolicyManagement.ValidationRule.PLSnmpV3ResetAttemptsValidationRule().Validate(Resetattemptsafter.value, null).IsValid &&
                                     new IXVEVO.SCCM.PolicyManagement.ValidationRule.PLSnmpV3LockoutDurationValidationRule().Validate(Lockoutduration.value, null).IsValid && resetValid;
                 }
 

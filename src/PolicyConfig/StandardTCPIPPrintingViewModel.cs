@@ -81,10 +81,11 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 this.PL9100.labelValue = value;
                 // Remediation for the PJL password needs TCP/IP printing, so turning printing off
-                // sets that group's remediation to None. The value must be a boolean string, or
-                // this throws.
+                // sets that group's remediation to None; updateRelatedVM puts the old one back on
+                // Cancel. The value must be a boolean string, or this throws.
                 if(Boolean.Parse(value.value.ToString())==false)
                 {
+                    _PJLRemediationBeforeOff = PJLPWVM.Remediation;
                     PJLPWVM.Remediation = RemediationType.None;
                 }
                 OnPropertyChanged("StandardTCPIPPrinting");
@@ -98,6 +99,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// Standard TCP/IP Printing
         /// </summary>
         private PolicyConfigItem_PolicyLabel PL9100;
+        private RemediationType _PJLRemediationBeforeOff;
         #endregion id9100
         #endregion
 
@@ -109,14 +111,19 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 standardTCP = true;
             }
-            // Only warns, because the setter has already cleared PJL remediation. The dialog
-            // result is ignored, so Cancel reverts nothing.
+            // The setter has already cleared PJL remediation; anything but OK turns printing back
+            // on and restores the remediation it cleared.
             if (standardTCP == false && PJLPWVM.IsChecked == true && PJLPWVM.Remediation == RemediationType.None)
             {
                 var commonDialog = new IXVEVO.SCCM.Asset.CommonDialog(IXVEVO.SCCM.Asset.CommonDialog.CommonDialogType.WarningIcon, "Policy Validation Error",
                                                                          "PJL Password remediation requires the ability to TCP/IP. Disabling TCP/IP will remove the ability to remediate PJL Password. Do you wish to continue and turn off remediation for PJL Password?"
                                                                          , "OK", "Cancel");
-                commonDialog.ShowDialog();
+                if (commonDialog.ShowDialog() != true)
+                {
+                    PJLPWVM.Remediation = _PJLRemediationBeforeOff;
+                    StandardTCPIPPrinting.value = Boolean.TrueString.ToLower();
+                    OnPropertyChanged("StandardTCPIPPrinting");
+                }
             }
         }
 

@@ -86,7 +86,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 // The getter fills in the configured default when the stored value is empty. It
                 // writes that default back into PLTelnet, so reading the value can change the
                 // saved policy.
-                if (string.IsNullOrEmpty(PLTelnet.labelValue.value.ToString()))
+                if (string.IsNullOrEmpty(Convert.ToString(PLTelnet.labelValue.value)))
                 {
                     PLTelnet.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLTelnet].DefaultValue;
                 }

@@ -78,8 +78,8 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             get
             {
                 // An empty value is replaced with the loader's default on read, so this getter
-                // writes to the model. A null value throws here, because ToString is called on it.
-                if (string.IsNullOrEmpty(PLWebEncryptionSettings.labelValue.value.ToString()))
+                // writes to the model. A null value is replaced the same way.
+                if (string.IsNullOrEmpty(Convert.ToString(PLWebEncryptionSettings.labelValue.value)))
                 {
                     PLWebEncryptionSettings.labelValue.value = Singleton<DefaultValueLoader>.Instance.Values[PolicyConfigurationKeys.PLWebEncryptionSettings].DefaultValue;
                 }
