@@ -237,7 +237,7 @@ namespace IXVEVO.SCCM.PolicyManagement
 
         }
 
-        private bool _IsAyncOperationRunning;
+        private bool _IsAsyncOperationRunning;
         private readonly Dispatcher _Dispatcher;
         private bool isClosedWindow = false;
         private bool isEnable = true;
@@ -260,18 +260,18 @@ namespace IXVEVO.SCCM.PolicyManagement
         /// <summary>
         /// Is an async operation running.
         /// </summary>
-        public bool IsAyncOperationRunning
+        public bool IsAsyncOperationRunning
         {
-            get { return _IsAyncOperationRunning; }
+            get { return _IsAsyncOperationRunning; }
             set
             {
                 // Only the field write is marshalled to the UI thread, and the change notification
                 // is raised from whichever thread made the call.
                 _Dispatcher.Invoke(() =>
                 {
-                    _IsAyncOperationRunning = value;
+                    _IsAsyncOperationRunning = value;
                 });
-                OnPropertyChanged("IsAyncOperationRunning");
+                OnPropertyChanged("IsAsyncOperationRunning");
             }
         }
 
@@ -307,9 +307,9 @@ namespace IXVEVO.SCCM.PolicyManagement
         }
 
         /// <summary>
-        /// Is Remove button Enalbed.
+        /// Is Remove button enabled.
         /// </summary>
-        public bool IsRemoveButtonEnalbed
+        public bool IsRemoveButtonEnabled
         {
             get
             {
@@ -326,9 +326,9 @@ namespace IXVEVO.SCCM.PolicyManagement
         }
 
         /// <summary>
-        /// Is Edit button Enalbed.
+        /// Is Edit button enabled.
         /// </summary>
-        public bool IsEditButtonEnalbed
+        public bool IsEditButtonEnabled
         {
             get
             {
@@ -345,9 +345,9 @@ namespace IXVEVO.SCCM.PolicyManagement
         }
 
         /// <summary>
-        /// Is Unlock button Enalbed.
+        /// Is Unlock button enabled.
         /// </summary>
-        public bool IsUnlockButtonEnalbed
+        public bool IsUnlockButtonEnabled
         {
             get
             {
@@ -471,9 +471,9 @@ namespace IXVEVO.SCCM.PolicyManagement
             // Any property change on any item re-raises all derived selection and button states,
             // since each of them depends on the whole list.
             OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsAllSelected));
-            OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsRemoveButtonEnalbed));
-            OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsEditButtonEnalbed));
-            OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsUnlockButtonEnalbed));
+            OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsRemoveButtonEnabled));
+            OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsEditButtonEnabled));
+            OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsUnlockButtonEnabled));
             OnPropertyChanged(MemberInfoGetting.GetMemberName(() => SelectedItemsCount));
         }
 
@@ -484,17 +484,17 @@ namespace IXVEVO.SCCM.PolicyManagement
         public async Task PolicyRefresh()
         {
 
-            IsAyncOperationRunning = true;
+            IsAsyncOperationRunning = true;
             try
             {
                 await GetPolicyListAsync();
-                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsEditButtonEnalbed));
-                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsRemoveButtonEnalbed));
-                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsUnlockButtonEnalbed));
+                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsEditButtonEnabled));
+                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsRemoveButtonEnabled));
+                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsUnlockButtonEnabled));
             }
             finally
             {
-                IsAyncOperationRunning = false;
+                IsAsyncOperationRunning = false;
             }
         }
 
@@ -510,9 +510,9 @@ namespace IXVEVO.SCCM.PolicyManagement
                     PolicyList.Clear();
                     ValidPolicyList.Clear();
                     OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsAllSelected));
-                    OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsRemoveButtonEnalbed));
-                    OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsEditButtonEnalbed));
-                    OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsUnlockButtonEnalbed));
+                    OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsRemoveButtonEnabled));
+                    OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsEditButtonEnabled));
+                    OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsUnlockButtonEnabled));
                     OnPropertyChanged(MemberInfoGetting.GetMemberName(() => SelectedItemsCount));
                 });
 
@@ -543,7 +543,7 @@ namespace IXVEVO.SCCM.PolicyManagement
         /// </summary>
         public async Task DeletePolicy()
         {
-            IsAyncOperationRunning = true;
+            IsAsyncOperationRunning = true;
             // The IDs are captured before the list is reloaded, because reloading replaces every
             // item and clears the selection.
             var checkedDeviceIDs = PolicyList.Where(x => x.IsSelected).Select(y => y.ID).ToList();
@@ -553,7 +553,7 @@ namespace IXVEVO.SCCM.PolicyManagement
             }
             finally
             {
-                IsAyncOperationRunning = false;
+                IsAsyncOperationRunning = false;
             }
         }
 
@@ -562,7 +562,7 @@ namespace IXVEVO.SCCM.PolicyManagement
         /// </summary>
         public async Task DeletePolicy(string policyId)
         {
-            IsAyncOperationRunning = true;
+            IsAsyncOperationRunning = true;
             var checkedDeviceIDs = new List<string>();
             checkedDeviceIDs.Add(policyId);
             try
@@ -571,7 +571,7 @@ namespace IXVEVO.SCCM.PolicyManagement
             }
             finally
             {
-                IsAyncOperationRunning = false;
+                IsAsyncOperationRunning = false;
             }
         }
 
@@ -586,9 +586,9 @@ namespace IXVEVO.SCCM.PolicyManagement
                 // These notifications are raised from a pool thread, before the reload empties the
                 // list.
                 OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsAllSelected));
-                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsRemoveButtonEnalbed));
-                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsEditButtonEnalbed));
-                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsUnlockButtonEnalbed));
+                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsRemoveButtonEnabled));
+                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsEditButtonEnabled));
+                OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsUnlockButtonEnabled));
                 OnPropertyChanged(MemberInfoGetting.GetMemberName(() => SelectedItemsCount));
                 GetPolicyListAsync().Wait();
             });
@@ -597,14 +597,14 @@ namespace IXVEVO.SCCM.PolicyManagement
 
         public async Task SavePolicy(PolicyDetails policy, PolicyConfigItem policyConfig, string policyID, bool isValid)
         {
-            IsAyncOperationRunning = true;
+            IsAsyncOperationRunning = true;
             try
             {
                 await SavePolicyAsync(policy, policyConfig, policyID, isValid);
             }
             finally
             {
-                IsAyncOperationRunning = false;
+                IsAsyncOperationRunning = false;
             }
         }
 
@@ -628,7 +628,7 @@ namespace IXVEVO.SCCM.PolicyManagement
         /// </summary>
         public async Task UnlockPolicy(List<string> checkedDeviceIDs)
         {
-            IsAyncOperationRunning = true;
+            IsAsyncOperationRunning = true;
             try
             {
                 await UnlockPolicyAsync(checkedDeviceIDs);
@@ -636,7 +636,7 @@ namespace IXVEVO.SCCM.PolicyManagement
             }
             finally
             {
-                IsAyncOperationRunning = false;
+                IsAsyncOperationRunning = false;
             }
         }
 

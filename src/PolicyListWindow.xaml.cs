@@ -54,7 +54,7 @@ namespace IXVEVO.SCCM.PolicyManagement
             {
                 // The load failure is logged before any dialog so it is recorded even if the
                 // window is already closed.
-                Logger.WriteCurrentFuntionName();
+                Logger.WriteCurrentFunctionName();
                 Logger.E(x);
 
                 string msg = x.Message;
@@ -72,7 +72,7 @@ namespace IXVEVO.SCCM.PolicyManagement
 
                 // Clears the busy flag before the modal dialog so the progress cover does not sit
                 // over the error.
-                viewModel.IsAyncOperationRunning = false;
+                viewModel.IsAsyncOperationRunning = false;
                 // Closed sets IsClosedWindow, so no dialog is shown with a closed window as owner
                 // when the load fails after closing.
                 if (false == viewModel.IsClosedWindow)

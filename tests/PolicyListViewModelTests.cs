@@ -39,24 +39,24 @@ namespace IXVEVO.SCCM.PolicyManagement.Tests
         public void ButtonsFollowTheSelectionAndTheLocks()
         {
             var vm = List(Row("free"), Row("locked", "someone"));
-            Assert.False(vm.IsRemoveButtonEnalbed);
-            Assert.False(vm.IsEditButtonEnalbed);
-            Assert.False(vm.IsUnlockButtonEnalbed);
+            Assert.False(vm.IsRemoveButtonEnabled);
+            Assert.False(vm.IsEditButtonEnabled);
+            Assert.False(vm.IsUnlockButtonEnabled);
 
             vm.PolicyList[0].IsSelected = true;
-            Assert.True(vm.IsRemoveButtonEnalbed);
-            Assert.True(vm.IsEditButtonEnalbed);
-            Assert.False(vm.IsUnlockButtonEnalbed);
+            Assert.True(vm.IsRemoveButtonEnabled);
+            Assert.True(vm.IsEditButtonEnabled);
+            Assert.False(vm.IsUnlockButtonEnabled);
 
             vm.PolicyList[0].IsSelected = false;
             vm.PolicyList[1].IsSelected = true;
-            Assert.False(vm.IsEditButtonEnalbed);
-            Assert.True(vm.IsUnlockButtonEnalbed);
+            Assert.False(vm.IsEditButtonEnabled);
+            Assert.True(vm.IsUnlockButtonEnabled);
 
             vm.PolicyList[0].IsSelected = true;
-            Assert.True(vm.IsRemoveButtonEnalbed);
-            Assert.False(vm.IsEditButtonEnalbed);
-            Assert.False(vm.IsUnlockButtonEnalbed);
+            Assert.True(vm.IsRemoveButtonEnabled);
+            Assert.False(vm.IsEditButtonEnabled);
+            Assert.False(vm.IsUnlockButtonEnabled);
             Assert.Equal(2, vm.SelectedItemsCount);
         }
 

@@ -4,18 +4,18 @@ using System.Windows.Controls.Primitives;
 namespace IXVEVO.SCCM.Asset.Control
 {
     /// <summary>
-    /// An on/off switch. SwichClick is raised when the user flips it, after IsChecked has changed;
+    /// An on/off switch. SwitchClick is raised when the user flips it, after IsChecked has changed;
     /// setting IsChecked from code raises only Checked or Unchecked.
     /// </summary>
     public class SCCMSwitch : ToggleButton
     {
-        public static readonly RoutedEvent SwichClickEvent = EventManager.RegisterRoutedEvent(
-            "SwichClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SCCMSwitch));
+        public static readonly RoutedEvent SwitchClickEvent = EventManager.RegisterRoutedEvent(
+            "SwitchClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SCCMSwitch));
 
-        public event RoutedEventHandler SwichClick
+        public event RoutedEventHandler SwitchClick
         {
-            add { AddHandler(SwichClickEvent, value); }
-            remove { RemoveHandler(SwichClickEvent, value); }
+            add { AddHandler(SwitchClickEvent, value); }
+            remove { RemoveHandler(SwitchClickEvent, value); }
         }
 
         static SCCMSwitch()
@@ -26,7 +26,7 @@ namespace IXVEVO.SCCM.Asset.Control
         protected override void OnClick()
         {
             base.OnClick();
-            RaiseEvent(new RoutedEventArgs(SwichClickEvent, this));
+            RaiseEvent(new RoutedEventArgs(SwitchClickEvent, this));
         }
     }
 }

@@ -26,7 +26,7 @@ namespace IXVEVO.SCCM.Asset.Log
         /// <summary>
         /// Writes the name of the method that calls this one.
         /// </summary>
-        public static void WriteCurrentFuntionName()
+        public static void WriteCurrentFunctionName()
         {
             var method = new StackFrame(1).GetMethod();
             Write("D", method.DeclaringType.FullName + "." + method.Name);

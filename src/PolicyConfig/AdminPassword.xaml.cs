@@ -81,10 +81,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// <summary>
         /// set next button event handler
         /// </summary>
-        /// <param name="hanlder"></param>
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        /// <param name="handler"></param>
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                     int minLength = 0;
                     // A blank or non-numeric minimum length parses as 0, which disables the length
                     // check.
-                    int.TryParse(ui_MinimunPWLength.Text, out minLength);
+                    int.TryParse(ui_MinimumPWLength.Text, out minLength);
                     if (ui_password1.Password.Length < minLength)
                     {
                         string message = ValidationMessageGetter.GetResource("Policy_AdminEWSPassword_Admin(EWS)Password");

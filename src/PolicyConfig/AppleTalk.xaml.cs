@@ -21,14 +21,14 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
             InitializeComponent();
             this.Loaded += new RoutedEventHandler(OnLoaded);
-            this.Unloaded += new RoutedEventHandler(ApplTalk_Unloaded);
+            this.Unloaded += new RoutedEventHandler(AppleTalk_Unloaded);
         }
 
         /// <summary>
         /// The handler name is spelled ApplTalk. It is wired in the constructor, so renaming it
         /// means changing both places.
         /// </summary>
-        void ApplTalk_Unloaded(object sender, RoutedEventArgs e)
+        void AppleTalk_Unloaded(object sender, RoutedEventArgs e)
         {
         }
 
@@ -46,9 +46,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         private void OnNextButtonClick(object sender, RoutedEventArgs e)
         {
         }
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
         private void ThreeStateSlider_Loaded(object sender, RoutedEventArgs e)
         {

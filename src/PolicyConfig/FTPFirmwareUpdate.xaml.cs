@@ -57,10 +57,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// <summary>
         /// set next button event handler
         /// </summary>
-        /// <param name="hanlder"></param>
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        /// <param name="handler"></param>
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void ui_FTPFirmwareUpdate_SwichClick(object sender, RoutedEventArgs e)
+        private void ui_FTPFirmwareUpdate_SwitchClick(object sender, RoutedEventArgs e)
         {
             // The DataContext is assigned by the host, and it may be missing or of another type
             // while the page is being set up, so this uses a type check instead of a cast.

@@ -38,9 +38,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             this.ui_Description.Text = @"It is essential that Printer File System Access is only turned on when absolutely required.  Access the File System through any of these protocols is turned off by default.";
         }
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         private void ui_AllowPMLAccess_Checked(object sender, RoutedEventArgs e)

@@ -52,9 +52,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
         #region IGoToNextPage Members
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         #endregion

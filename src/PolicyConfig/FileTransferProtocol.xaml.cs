@@ -38,9 +38,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             this.ui_Description.Text = @"File Transfer Protocol (FTP) printing sends print files from a client system to the print device using a TCP control and data connection. Although FTP provides user name and password authentication, the credentails are sent unencrypted over the network and is disabled by default. While configuring this policy, ensure to configure same values for FTP firmware Upgrade Policy item. Configuring them to different values can produce unexpected results on these devices.";
         }
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// Fires on every click, on or off. If the DataContext is not a
         /// FileTransferProtocolViewModel, nothing happens.
         /// </summary>
-        private void ui_FileTransferProtocol_SwichClick(object sender, RoutedEventArgs e)
+        private void ui_FileTransferProtocol_SwitchClick(object sender, RoutedEventArgs e)
         {
             FileTransferProtocolViewModel model = DataContext as FileTransferProtocolViewModel;
             if (model == null) return;

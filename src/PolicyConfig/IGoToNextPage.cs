@@ -7,6 +7,6 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
     /// </summary>
     internal interface IGoToNextPage
     {
-        void SetNextButtonEvent(RoutedEventHandler hanlder);
+        void SetNextButtonEvent(RoutedEventHandler handler);
     }
 }

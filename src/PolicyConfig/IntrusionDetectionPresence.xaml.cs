@@ -39,9 +39,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
         }
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         private void ThreeStateSlider_Loaded(object sender, RoutedEventArgs e)

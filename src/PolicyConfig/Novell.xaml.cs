@@ -37,9 +37,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             this.ui_Description.Text = @"Internetwork packet exchange (IPX) and sequenced packet exchange (SPX) are protocols primarily used on networks that run the Novell NetWare operating system. These protocols are obsolete and are disabled by default. It is recommended to keep the default settings for better security.";
         }
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
     }

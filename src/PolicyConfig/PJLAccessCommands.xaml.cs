@@ -41,9 +41,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             this.ui_Description.Text = "Select the check box to assess whether access to PJL commands is restricted. If set to \"Disable\", the IXVEVO Embedded Web Server(EWS) restricts access to PJL commands. Note:In order for IXVEVO Security Manager to assess the PJL Password item, the PJL Access Commands item must be set to \"Enable\".Otherwise, assessment of the PJL password cannot occur and the password will always be remediated, even if it matches. ";
         }
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
     }
 }

@@ -82,9 +82,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 (sender as TextBox).SelectionStart, e.Text));
         }
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         private void PasswordBox_PJLPWChanged(object sender, RoutedEventArgs e)
@@ -131,7 +131,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// Only switching remediation on updates the related view models. Switching it off does
         /// nothing here.
         /// </summary>
-        private void ui_Remediation_SwichClick(object sender, RoutedEventArgs e)
+        private void ui_Remediation_SwitchClick(object sender, RoutedEventArgs e)
         {
             if (ui_Remediation.IsChecked.Value == true)
             {

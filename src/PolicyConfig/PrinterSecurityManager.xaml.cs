@@ -56,12 +56,12 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// <summary>
         /// set next button click event handler
         /// </summary>
-        /// <param name="hanlder"></param>
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        /// <param name="handler"></param>
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
             // Each call adds another subscriber. Calling it twice with the same handler makes that
             // handler run twice per click.
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
     }
 }

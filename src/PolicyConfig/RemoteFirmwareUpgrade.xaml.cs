@@ -37,9 +37,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             this.ui_Description.Text = @"Remote Firmware Upgrade (RFU) is sometimes necessary to upgrade to the latest printer firmware from IXVEVO Inc.  This setting should be disabled by default, and enabled only when a firmware upgrade is being performed, then disabled again.";
         }
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
     }

@@ -56,10 +56,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// <summary>
         /// set next button event handler
         /// </summary>
-        /// <param name="hanlder"></param>
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        /// <param name="handler"></param>
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
 

@@ -58,7 +58,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             PasswordBox_ReadWrite_CommunityChanged(this, null);
             // Handlers are attached only after the initial check, so loading the passwords above
             // does not re-enter them through these events; each Loaded attaches them again.
-            ui_EnableDefaultCredentialAccess.SwichClick += new RoutedEventHandler(ui_EnableDefaultCredentialAccess_Click);
+            ui_EnableDefaultCredentialAccess.SwitchClick += new RoutedEventHandler(ui_EnableDefaultCredentialAccess_Click);
             ui_SNMP1.SelectionChanged += new SelectionChangedEventHandler(ui_SNMP1_ComboBoxChanged);
         }
 
@@ -89,9 +89,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
         #region IGoToNextPage Members
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         #endregion

@@ -92,16 +92,16 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
         #region IGoToNextPage Members
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         #endregion
 
         #region SNMPv3 Switch Event
 
-        private void ui_SNMPv3_SwichClick(object sender, RoutedEventArgs e) {
+        private void ui_SNMPv3_SwitchClick(object sender, RoutedEventArgs e) {
             (this.DataContext as SNMPv3ViewModel).updateRelatedVM();
         }
 
@@ -389,7 +389,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             ui_PrivacyTooltipImg.Visibility = System.Windows.Visibility.Hidden;
         }
        #region PW Length Input Validation
-        private void ui_MinimunPWLength_PreviewTextInput(object sender, TextCompositionEventArgs e)
+        private void ui_MinimumPWLength_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             if (!IsNumericString(e.Text))
             {
@@ -409,7 +409,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// <summary>
         /// A paste with no text, such as an image, is always rejected.
         /// </summary>
-        private void ui_MinimunPWLength_Pasting(object sender, DataObjectPastingEventArgs e)
+        private void ui_MinimumPWLength_Pasting(object sender, DataObjectPastingEventArgs e)
         {
             if (e.DataObject.GetDataPresent(typeof(String)))
             {

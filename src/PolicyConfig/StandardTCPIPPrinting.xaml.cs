@@ -46,9 +46,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             this.ui_Description.Text = @"Standard TCP/ IP printing, also called standard network printing or AppSocket, is the most common method for printing over the network and is the standard printing protocol used by IXVEVO print devices.It is the fastest, most reliable way to print over the network.Because this is the standard network printing method, remediation is disabled by default.";
         }
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         private void ui_Unsupported_Checked(object sender, RoutedEventArgs e)
@@ -60,7 +60,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// Fires on every click in either direction, unlike the PJL remediation switch. The related
         /// view models are refreshed whether the switch turns on or off.
         /// </summary>
-        private void ui_StandardTCPIPPrinting_SwichClick(object sender, RoutedEventArgs e)
+        private void ui_StandardTCPIPPrinting_SwitchClick(object sender, RoutedEventArgs e)
         {
             StandardTCPIPPrintingViewModel model = DataContext as StandardTCPIPPrintingViewModel;
             if (model == null) return;

@@ -36,9 +36,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             this.ui_Description.Text = @"The Telnet protocol is not recommended for use on IXVEVO Printers, given its security weaknesses.  As such, it is disabled by default.";
         }
 
-        public void SetNextButtonEvent(RoutedEventHandler hanlder)
+        public void SetNextButtonEvent(RoutedEventHandler handler)
         {
-            ui_NextButton.Click += hanlder;
+            ui_NextButton.Click += handler;
         }
 
         private void ui_Unsupported_Checked(object sender, RoutedEventArgs e)

@@ -44,7 +44,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
             }
             catch (Exception ex)
             {
-                Logger.WriteCurrentFuntionName();
+                Logger.WriteCurrentFunctionName();
                 Logger.E(ex);
                 string msg2 = ex.Message;
                 while (ex.InnerException != null)
@@ -56,7 +56,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 {
                     msg2 = hpsmEx.ToString();
                 }
-                viewModel.IsAyncOperationRunning = false;
+                viewModel.IsAsyncOperationRunning = false;
                 if (!viewModel.IsClosedWindow)
                 {
                     var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", msg2);
@@ -88,7 +88,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                     return;
                 }
                 string newPolicyName = newPolicyWindow.GetPolicyName();
-                viewModel.IsAyncOperationRunning = true;
+                viewModel.IsAsyncOperationRunning = true;
                 var res = await viewModel.CreatePolicy(newPolicyName, "LimitedPolicy");
                 var newPolicyId = res;
                 var policyDetailVm = new PolicyListViewModel.PolicyViewModel(newPolicyId, true);
@@ -98,7 +98,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 }
                 var polistWin = new PolicyWindow();
                 await policyDetailVm.Refresh();
-                viewModel.IsAyncOperationRunning = false;
+                viewModel.IsAsyncOperationRunning = false;
                 var viewModelPolicy = new PolicyWindowViewModel(policyDetailVm);
                 polistWin.DataContext = viewModelPolicy;
                 polistWin.Owner = Window.GetWindow(this);
@@ -113,7 +113,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
             }
             catch (Exception ex)
             {
-                Logger.WriteCurrentFuntionName();
+                Logger.WriteCurrentFunctionName();
                 Logger.E(ex);
                 string msg2 = ex.Message;
                 while (ex.InnerException != null)
@@ -125,7 +125,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 {
                     msg2 = hpsmEx.ToString();
                 }
-                viewModel.IsAyncOperationRunning = false;
+                viewModel.IsAsyncOperationRunning = false;
                 if (!viewModel.IsClosedWindow)
                 {
                     var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", msg2);
@@ -153,7 +153,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 }
                 catch (Exception ex)
                 {
-                    Logger.WriteCurrentFuntionName();
+                    Logger.WriteCurrentFunctionName();
                     Logger.E(ex);
                     string msg2 = ex.Message;
                     while (ex.InnerException != null)
@@ -165,7 +165,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                     {
                         msg2 = hpsmEx.ToString();
                     }
-                    viewModel.IsAyncOperationRunning = false;
+                    viewModel.IsAsyncOperationRunning = false;
                     if (!viewModel.IsClosedWindow)
                     {
                         var dlgError = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", msg2);
@@ -204,9 +204,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
             {
                 var selectedPolicyVM = viewModel.PolicyList.Where(x => x.IsSelected).ElementAt(0);
                 var policyWindow = new PolicyWindow();
-                viewModel.IsAyncOperationRunning = true;
+                viewModel.IsAsyncOperationRunning = true;
                 await selectedPolicyVM.Refresh();
-                viewModel.IsAyncOperationRunning = false;
+                viewModel.IsAsyncOperationRunning = false;
                 var vp = new PolicyWindowViewModel(selectedPolicyVM);
                 policyWindow.DataContext = vp;
                 policyWindow.Owner = Window.GetWindow(this);
@@ -219,7 +219,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
             }
             catch (Exception ex)
             {
-                Logger.WriteCurrentFuntionName();
+                Logger.WriteCurrentFunctionName();
                 Logger.E(ex);
                 string msg2 = ex.Message;
                 while (ex.InnerException != null)
@@ -231,7 +231,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 {
                     msg2 = hpsmEx.ToString();
                 }
-                viewModel.IsAyncOperationRunning = false;
+                viewModel.IsAsyncOperationRunning = false;
                 if (!viewModel.IsClosedWindow)
                 {
                     var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", msg2);
@@ -255,7 +255,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
             }
             catch (Exception ex)
             {
-                Logger.WriteCurrentFuntionName();
+                Logger.WriteCurrentFunctionName();
                 Logger.E(ex);
                 string msg2 = ex.Message;
                 while (ex.InnerException != null)
@@ -267,7 +267,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 {
                     msg2 = hpsmEx.ToString();
                 }
-                viewModel.IsAyncOperationRunning = false;
+                viewModel.IsAsyncOperationRunning = false;
                 if (!viewModel.IsClosedWindow)
                 {
                     var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", msg2);

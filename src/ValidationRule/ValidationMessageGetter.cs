@@ -14,7 +14,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
         /// <summary>
         /// The vailidation message dictionary
         /// </summary>
-        private static Dictionary<string, string> VailidationMessageDictionary = new Dictionary<string, string>();
+        private static Dictionary<string, string> ValidationMessageDictionary = new Dictionary<string, string>();
 
         /// <summary>
         /// Gets the resource.
@@ -25,7 +25,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
         {
             // The dictionary loads lazily on the first call. If the XML yields no entries, it is
             // reloaded on every call.
-            if (VailidationMessageDictionary.Count == 0)
+            if (ValidationMessageDictionary.Count == 0)
             {
                 SetDictionary();
             }
@@ -35,7 +35,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
             {
                 // A missing id throws KeyNotFoundException, and the catch then returns the id
                 // itself as the message.
-                value = VailidationMessageDictionary[id];
+                value = ValidationMessageDictionary[id];
             }
             catch
             {
@@ -50,7 +50,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
         /// </summary>
         private static void SetDictionary()
         {
-            VailidationMessageDictionary.Clear();
+            ValidationMessageDictionary.Clear();
             // The load runs outside the try blocks, so a missing or malformed resource throws out
             // to the caller.
             XDocument xdoc = XDocument.Load(Application.GetResourceStream(new Uri("pack://application:,,,/IXVEVO.SCCM.PolicyManagement;component/ValidationRule/PolicyValidationMessage.xml", UriKind.Absolute)).Stream);
@@ -66,7 +66,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
                         string value = element.Element("value").Value;
                         // Keys are trimmed but lookup ids are not. A duplicate key throws on Add
                         // and is skipped, so the first entry wins.
-                        VailidationMessageDictionary.Add(key.Trim(), value);
+                        ValidationMessageDictionary.Add(key.Trim(), value);
                     }
                     catch
                     {

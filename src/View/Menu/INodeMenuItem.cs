@@ -15,6 +15,6 @@ namespace IXVEVO.SCCM.PolicyManagement.View.Menu
         /// <summary>
         /// 点击后会打开的contentview
         /// </summary>
-        Type ConetenViewType { get; }
+        Type ContentViewType { get; }
     }
 }

@@ -19,7 +19,7 @@ namespace IXVEVO.SCCM.PolicyManagement.View.Menu
 
             private NodeMenuGoupType _NodeMenuGroup;
             private string           _NodeName;
-            private Type             _ConetenViewType;
+            private Type             _ContentViewType;
 
             public NodeMenuGoupType NodeMenuGroup
             {
@@ -29,16 +29,16 @@ namespace IXVEVO.SCCM.PolicyManagement.View.Menu
             {
                 get { return _NodeName; }
             }
-            public Type ConetenViewType
+            public Type ContentViewType
             {
-                get { return _ConetenViewType; }
+                get { return _ContentViewType; }
             }
 
             public NodeMenuItem(NodeMenuGoupType menuType, string name, Type contentType)
             {
                 _NodeMenuGroup   = menuType;
                 _NodeName        = name;
-                _ConetenViewType = contentType;
+                _ContentViewType = contentType;
             }
 
         }
