@@ -111,15 +111,15 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 // Unlike Severity this is not lowercased; the getter parses ignoring case, so
                 // either form reads back.
-                string value_lower = value.ToString();
+                string remediationText = value.ToString();
 
-                PLAdminMinPasswordLength.Remediation = value_lower;
-                PLUnifiedPassword.Remediation = value_lower;
-                PLAdminPasswordComplexity.Remediation = value_lower;
-                PLAdminAccountLockout.Remediation = value_lower;
-                PLAdminMaximumAttempts.Remediation = value_lower;
-                PLAdminResetAttempts.Remediation = value_lower;
-                PLAdminLockoutDuration.Remediation = value_lower;
+                PLAdminMinPasswordLength.Remediation = remediationText;
+                PLUnifiedPassword.Remediation = remediationText;
+                PLAdminPasswordComplexity.Remediation = remediationText;
+                PLAdminAccountLockout.Remediation = remediationText;
+                PLAdminMaximumAttempts.Remediation = remediationText;
+                PLAdminResetAttempts.Remediation = remediationText;
+                PLAdminLockoutDuration.Remediation = remediationText;
 
                 OnPropertyChanged("Remediation");
 
@@ -135,15 +135,15 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string value_lower = value.ToString();
+                string unsupportedText = value.ToString();
 
-                PLAdminMinPasswordLength.UnsupportedBehavior = value_lower;
-                PLUnifiedPassword.UnsupportedBehavior = value_lower;
-                PLAdminPasswordComplexity.UnsupportedBehavior = value_lower;
-                PLAdminAccountLockout.UnsupportedBehavior = value_lower;
-                PLAdminMaximumAttempts.UnsupportedBehavior = value_lower;
-                PLAdminResetAttempts.UnsupportedBehavior = value_lower;
-                PLAdminLockoutDuration.UnsupportedBehavior = value_lower;
+                PLAdminMinPasswordLength.UnsupportedBehavior = unsupportedText;
+                PLUnifiedPassword.UnsupportedBehavior = unsupportedText;
+                PLAdminPasswordComplexity.UnsupportedBehavior = unsupportedText;
+                PLAdminAccountLockout.UnsupportedBehavior = unsupportedText;
+                PLAdminMaximumAttempts.UnsupportedBehavior = unsupportedText;
+                PLAdminResetAttempts.UnsupportedBehavior = unsupportedText;
+                PLAdminLockoutDuration.UnsupportedBehavior = unsupportedText;
 
                 OnPropertyChanged("Unsupported");
 
@@ -324,10 +324,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
             // A null stored password starts both entry fields empty, so Length in IsValid never
             // sees null from here.
-            if ((string)PLUnifiedPassword.labelValue.value != null)
+            if (PLUnifiedPassword.labelValue.value != null)
             {
                 // Both fields start equal so an unchanged stored password passes the match check.
-                AdminPassword1 = AdminPassword2 = ((string)PLUnifiedPassword.labelValue.value).ToString();
+                AdminPassword1 = AdminPassword2 = (string)PLUnifiedPassword.labelValue.value;
             }
             else
             {
@@ -364,8 +364,8 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                         int lockoutDuration = 0;
                         // A value that fails to parse becomes 0. Example: reset "abc" and duration
                         // "30" give 0 <= 30, so this check passes.
-                        int.TryParse(((string)ResetAttemptsAfterSeconds.value).ToString(), out resetAttemptsAfterSeconds);
-                        int.TryParse(((string)LockoutDuration.value).ToString(), out lockoutDuration);
+                        int.TryParse((string)ResetAttemptsAfterSeconds.value, out resetAttemptsAfterSeconds);
+                        int.TryParse((string)LockoutDuration.value, out lockoutDuration);
                         // Reset of 60 with duration 30 fails; equal values pass.
                         if (resetAttemptsAfterSeconds > lockoutDuration)
                         {
@@ -398,16 +398,16 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 {
                     // Reading IsValid writes the confirmed password into the policy label, so any
                     // binding that refreshes IsValid keeps the stored password up to date.
-                    PLUnifiedPassword.labelValue.value = AdminPassword1.ToString();
+                    PLUnifiedPassword.labelValue.value = AdminPassword1;
                 } 
 
                 bool minPasswordLengthCheck = false;
-                int intTtemp = 0;
+                int minPasswordLength = 0;
                 // An unparsable minimum length becomes 0, so any password passes the length check;
                 // the minimum length rule below still rejects the value itself.
-                int.TryParse((string)MinimumPasswordLength.value, out intTtemp);
+                int.TryParse((string)MinimumPasswordLength.value, out minPasswordLength);
                 // Example: minimum "8" with "abcdefg" (7 chars) fails, "abcdefgh" passes.
-                if (AdminPassword1.Length >= intTtemp)
+                if (AdminPassword1.Length >= minPasswordLength)
                 {
                     minPasswordLengthCheck = true;
                 }

@@ -48,9 +48,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             set
             {
                 // Stored as the enum name without lowercasing; the getter parses ignoring case.
-                string value_lower = value.ToString();
-
-                PLAppletalk.Severity = value_lower;
+                PLAppletalk.Severity = value.ToString();
 
                 OnPropertyChanged("Severity");
             }

@@ -32,10 +32,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 // Booleans are written as lowercase "true"/"false" to keep the label's text form
                 // fixed. Boolean.Parse reads either case back.
-                string tmpValue = (value == true ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower());
+                string includeText = (value == true ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower());
                 // Valid and Include always move together here, so a group that is left out of the
                 // policy is also marked not valid.
-                PLFileSystemPassword.Valid = PLFileSystemPassword.Include = tmpValue;
+                PLFileSystemPassword.Valid = PLFileSystemPassword.Include = includeText;
 
                 // Removing the password is challenged only while the file system access protocols
                 // group is still included, because that group depends on this password.
@@ -65,8 +65,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string tmpValue = value.ToString();
-                PLFileSystemPassword.Severity = tmpValue;
+                PLFileSystemPassword.Severity = value.ToString();
                 OnPropertyChanged("Severity");
                 OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsValid));
             }
@@ -160,7 +159,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                                     && FileSystemPassword == FileSystemPassword2;
                 if (isValid)
                 {
-                    PLFileSystemPassword.labelValue.value = FileSystemPassword.ToString();
+                    PLFileSystemPassword.labelValue.value = FileSystemPassword;
                 }
                 return isValid;
             }
@@ -183,10 +182,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string tmpValue = (value == true ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower());
+                string includeText = (value == true ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower());
                 // Valid follows Include here too, so a group that is left out is saved as not
                 // valid.
-                PLFtp.Valid =PLFtp.Include = tmpValue;
+                PLFtp.Valid =PLFtp.Include = includeText;
                 OnPropertyChanged("IsChecked");
                 OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsValid));
             }
@@ -200,8 +199,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string tmpValue = value.ToString();
-                PLFtp.Severity = tmpValue;
+                PLFtp.Severity = value.ToString();
                 OnPropertyChanged("Severity");
             }
         }
@@ -339,9 +337,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 // by the getters.
                 if (Boolean.Parse(FileTransferProtocol.value.ToString()) != Boolean.Parse(FTPFWUpgradeVM.FTPFirmwareUpdate.value.ToString()))
                 {
-                    CommonDialog diag = new CommonDialog(CommonDialog.CommonDialogType.YesNoCancel, "Policy Validation Error", "FTP Print cannot be configured independently of FTP Firmware Upgrade on older devices. Configuring them to different values can produce unexpected results on these devices. Do you want to change the setting of FTP Firmware Upgrade to match FTP Print ?", "Yes", "No");
-                    diag.ShowDialog();
-                    if (diag.DialogResult == true)
+                    CommonDialog dialog = new CommonDialog(CommonDialog.CommonDialogType.YesNoCancel, "Policy Validation Error", "FTP Print cannot be configured independently of FTP Firmware Upgrade on older devices. Configuring them to different values can produce unexpected results on these devices. Do you want to change the setting of FTP Firmware Upgrade to match FTP Print ?", "Yes", "No");
+                    dialog.ShowDialog();
+                    if (dialog.DialogResult == true)
                     {
                         tmp.value = FileTransferProtocol.value;
                     }
@@ -392,8 +390,8 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 // The same lowercase text and the same Valid-follows-Include rule apply as in the
                 // FTP print group.
-                string tmpValue = (value == true ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower());
-                PLFtpFirmwareUpdate.Valid = PLFtpFirmwareUpdate.Include = tmpValue;
+                string includeText = (value == true ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower());
+                PLFtpFirmwareUpdate.Valid = PLFtpFirmwareUpdate.Include = includeText;
                 OnPropertyChanged("IsChecked");
                 OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsValid));
             }
@@ -407,8 +405,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string tmpValue = value.ToString();
-                PLFtpFirmwareUpdate.Severity = tmpValue;
+                PLFtpFirmwareUpdate.Severity = value.ToString();
                 OnPropertyChanged("Severity");
             }
         }
@@ -539,9 +536,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
                 if (Boolean.Parse(FTPFirmwareUpdate.value.ToString()) != Boolean.Parse(FTPVM.FileTransferProtocol.value.ToString()))
                 {
-                    CommonDialog diag = new CommonDialog(CommonDialog.CommonDialogType.YesNoCancel, "Policy Validation Error", "FTP Firmware upgrade cannot be configured on FTP Print on older devices. Configuring them to different values can produce unexpected results on these devices. Do you want to change the setting of FTP Print to match FTP Firmware upgrade ?", "Yes", "No");
-                    diag.ShowDialog();
-                    if (diag.DialogResult == true)
+                    CommonDialog dialog = new CommonDialog(CommonDialog.CommonDialogType.YesNoCancel, "Policy Validation Error", "FTP Firmware upgrade cannot be configured on FTP Print on older devices. Configuring them to different values can produce unexpected results on these devices. Do you want to change the setting of FTP Print to match FTP Firmware upgrade ?", "Yes", "No");
+                    dialog.ShowDialog();
+                    if (dialog.DialogResult == true)
                     {
                         tmp.value = FTPFirmwareUpdate.value;
                     }
@@ -583,10 +580,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string tmpValue = (value == true ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower());
+                string includeText = (value == true ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower());
                 // The IPX group raises only IsChecked, because its IsValid is always true and does
                 // not depend on inclusion.
-                PLIpx.Valid = PLIpx.Include = tmpValue;
+                PLIpx.Valid = PLIpx.Include = includeText;
                 OnPropertyChanged("IsChecked");
             }
         }
@@ -599,8 +596,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string tmpValue = value.ToString();
-                PLIpx.Severity = tmpValue;
+                PLIpx.Severity = value.ToString();
                 OnPropertyChanged("Severity");
             }
         }
@@ -698,8 +694,8 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                     // only call checkConstraint when check PJL Password
                     CheckConstraint();
                 }
-                string tmpValue = (value == true ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower());
-                PLPjlPassword.Valid = PLPjlPassword.Include = tmpValue;
+                string includeText = (value == true ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower());
+                PLPjlPassword.Valid = PLPjlPassword.Include = includeText;
                 OnPropertyChanged("IsChecked");
                 OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsValid));
             }
@@ -712,8 +708,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string tmpValue = value.ToString();
-                PLPjlPassword.Severity = tmpValue;
+                PLPjlPassword.Severity = value.ToString();
                 OnPropertyChanged("Severity");
                 OnPropertyChanged(MemberInfoGetting.GetMemberName(() => IsValid));
             }
@@ -799,7 +794,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                     && PJLPassword == PJLPassword2;
                 if (isValid)
                 {
-                    PLPjlPassword.labelValue.value = PJLPassword.ToString();
+                    PLPjlPassword.labelValue.value = PJLPassword;
                 }
                 return isValid;
             }
@@ -836,18 +831,18 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             if (!TCPIPVM.IsChecked)
             {
                 // pop-up dialog requires user response
-                CommonDialog diag;
+                CommonDialog dialog;
                 // The two messages differ only in wording. Which one is used depends on whether
                 // the current PJL entries pass validation.
                 if (IsValid)
                 {
-                    diag = new CommonDialog(CommonDialog.CommonDialogType.YesNoCancel, "Policy Validation Error", "PJL Password remediation requires the ability to print over TCP/IP. Currently TCP/IP printing is not included in the policy. Do you wish include it to ensure proper remediation for PJL Password ?", "Yes", "No");
+                    dialog = new CommonDialog(CommonDialog.CommonDialogType.YesNoCancel, "Policy Validation Error", "PJL Password remediation requires the ability to print over TCP/IP. Currently TCP/IP printing is not included in the policy. Do you wish include it to ensure proper remediation for PJL Password ?", "Yes", "No");
                 }
                 else
                 {
-                    diag = new CommonDialog(CommonDialog.CommonDialogType.YesNoCancel, "Policy Validation Error", "PJL Password remediation requires the ability to TCP/IP. Currently TCP/IP printing is not included in the policy. Do you wish include it to ensure proper remediation for PJL Password?", "Yes", "No");
+                    dialog = new CommonDialog(CommonDialog.CommonDialogType.YesNoCancel, "Policy Validation Error", "PJL Password remediation requires the ability to TCP/IP. Currently TCP/IP printing is not included in the policy. Do you wish include it to ensure proper remediation for PJL Password?", "Yes", "No");
                 }
-                bool? dialogResult = diag.ShowDialog();
+                bool? dialogResult = dialog.ShowDialog();
                 // Anything other than an explicit "No", including a dismissed dialog returning
                 // null, turns TCP/IP printing on.
                 if (dialogResult != false)

@@ -83,12 +83,12 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string value_lower = value.ToString();
+                string severityText = value.ToString();
 
-                PLPmlFileSystemAccess.Severity = value_lower;
-                PLNfsFileSystemAccess.Severity = value_lower;
-                PLPsFileSystemAccess.Severity = value_lower;
-                PLPjlFileSystemAccess.Severity = value_lower;
+                PLPmlFileSystemAccess.Severity = severityText;
+                PLNfsFileSystemAccess.Severity = severityText;
+                PLPsFileSystemAccess.Severity = severityText;
+                PLPjlFileSystemAccess.Severity = severityText;
 
                 OnPropertyChanged("Severity");
             }

@@ -32,7 +32,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             // A case-insensitive parse, so lowercase stored names still map to SeverityType; an
             // unknown name throws ArgumentException.
             get { return (SeverityType)Enum.Parse(typeof(SeverityType), this.PLIntrusionDetectionPresence.Severity, true); }
-            set { var valueString = value.ToString(); this.PLIntrusionDetectionPresence.Severity = valueString; OnPropertyChanged("Severity"); }
+            set { this.PLIntrusionDetectionPresence.Severity = value.ToString(); OnPropertyChanged("Severity"); }
         }
 
 

@@ -27,7 +27,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
             // A case-insensitive parse; an unknown or null severity text throws.
             get { return (SeverityType)Enum.Parse(typeof(SeverityType), this.PLPjlDeviceAccessCommandsEnabled.Severity, true); }
-            set { var valueString = value.ToString(); this.PLPjlDeviceAccessCommandsEnabled.Severity = valueString; OnPropertyChanged("Severity"); }
+            set { this.PLPjlDeviceAccessCommandsEnabled.Severity = value.ToString(); OnPropertyChanged("Severity"); }
         }
 
 

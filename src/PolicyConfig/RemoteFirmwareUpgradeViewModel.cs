@@ -58,8 +58,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string translation = value.ToString();
-                PLRfuUpgrade.Severity = translation;
+                PLRfuUpgrade.Severity = value.ToString();
                 OnPropertyChanged("Severity");
             }
         }

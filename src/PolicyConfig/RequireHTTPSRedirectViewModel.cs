@@ -54,8 +54,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string translation = value.ToString();
-                PLHttpsRedirect.Severity = translation;
+                PLHttpsRedirect.Severity = value.ToString();
                 OnPropertyChanged("Severity");
             }
         }

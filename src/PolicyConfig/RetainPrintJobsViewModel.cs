@@ -30,7 +30,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             // Parsing ignores case, so stored text such as "high" still maps to its enum member;
             // unknown or null text throws.
             get { return (SeverityType)Enum.Parse(typeof(SeverityType), this.PLRetainPrintJobs.Severity, true); }
-            set { var valueString = value.ToString(); this.PLRetainPrintJobs.Severity = valueString; OnPropertyChanged("Severity"); }
+            set { this.PLRetainPrintJobs.Severity = value.ToString(); OnPropertyChanged("Severity"); }
         }
 
 

@@ -82,15 +82,15 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 // The include flags are stored as lower-case "true"/"false" strings. Boolean.Parse
                 // in the getter accepts them case-insensitively.
-                string temp = value ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower();
+                string includeText = value ? Boolean.TrueString.ToLower() : Boolean.FalseString.ToLower();
 
 
                 // All four labels share one include flag, but the getter reads only PLSnmpV1, so
                 // they must be set together to stay in step.
-                PLSnmpV1.Valid = PLSnmpV1.Include = temp;
-                PLGetCommunityName.Valid = PLGetCommunityName.Include = temp;
-                PLSetCommunityName.Valid = PLSetCommunityName.Include = temp;
-                PLDefaultCommunityName.Valid = PLDefaultCommunityName.Include = temp;
+                PLSnmpV1.Valid = PLSnmpV1.Include = includeText;
+                PLGetCommunityName.Valid = PLGetCommunityName.Include = includeText;
+                PLSetCommunityName.Valid = PLSetCommunityName.Include = includeText;
+                PLDefaultCommunityName.Valid = PLDefaultCommunityName.Include = includeText;
 
                 // This may show a dialog and set IsChecked back to true re-entrantly, before the
                 // notifications below are raised for the original value.
@@ -118,11 +118,11 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string temp = value.ToString();
-                PLSnmpV1.Severity = temp;
-                PLGetCommunityName.Severity = temp;
-                PLSetCommunityName.Severity = temp;
-                PLDefaultCommunityName.Severity = temp;
+                string severityText = value.ToString();
+                PLSnmpV1.Severity = severityText;
+                PLGetCommunityName.Severity = severityText;
+                PLSetCommunityName.Severity = severityText;
+                PLDefaultCommunityName.Severity = severityText;
 
                 base.OnPropertyChanged("Severity");
                 base.OnPropertyChanged(MemberInfoGetting.GetMemberName(() => this.IsValid));
@@ -138,11 +138,11 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             set
             {
 
-                string temp = value.ToString();
-                PLSnmpV1.Remediation = temp;
-                PLGetCommunityName.Remediation = temp;
-                PLSetCommunityName.Remediation = temp;
-                PLDefaultCommunityName.Remediation = temp;
+                string remediationText = value.ToString();
+                PLSnmpV1.Remediation = remediationText;
+                PLGetCommunityName.Remediation = remediationText;
+                PLSetCommunityName.Remediation = remediationText;
+                PLDefaultCommunityName.Remediation = remediationText;
 
                 base.OnPropertyChanged("Remediation");
                 base.OnPropertyChanged(MemberInfoGetting.GetMemberName(() => this.IsValid));
@@ -159,11 +159,11 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             set
             {
 
-                string temp = value.ToString();
-                PLSnmpV1.UnsupportedBehavior = temp;
-                PLGetCommunityName.UnsupportedBehavior = temp;
-                PLSetCommunityName.UnsupportedBehavior = temp;
-                PLDefaultCommunityName.UnsupportedBehavior = temp;
+                string unsupportedText = value.ToString();
+                PLSnmpV1.UnsupportedBehavior = unsupportedText;
+                PLGetCommunityName.UnsupportedBehavior = unsupportedText;
+                PLSetCommunityName.UnsupportedBehavior = unsupportedText;
+                PLDefaultCommunityName.UnsupportedBehavior = unsupportedText;
 
                 base.OnPropertyChanged("Unsupported");
                 base.OnPropertyChanged(MemberInfoGetting.GetMemberName(() => this.IsValid));
@@ -209,9 +209,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                     // The text from the resource manager is adjusted by replacing "Manager" with
                     // "Plug-in" before it is shown.
                     remindmessage = remindmessage.Replace("Manager", "Plug-in");
-                    CommonDialog cd = new CommonDialog(CommonDialog.CommonDialogType.YesNo, "Policy Validation Error", remindmessage, "Yes", "No");
+                    CommonDialog dialog = new CommonDialog(CommonDialog.CommonDialogType.YesNo, "Policy Validation Error", remindmessage, "Yes", "No");
                     // ShowDialog returns bool?, so a null result is treated like Yes here.
-                    if (cd.ShowDialog() != false)
+                    if (dialog.ShowDialog() != false)
                     {
                         SNMPv3VM.IsChecked = true;
                     }
@@ -435,30 +435,30 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 }
 
 
-                PLGetCommunityNameValidationRule rule1 = new PLGetCommunityNameValidationRule();
-                bool x1 = rule1.Validate(Read_CommunityName1, null).IsValid;
-                bool x2 = rule1.Validate(Read_CommunityName2, null).IsValid;
+                PLGetCommunityNameValidationRule readRule = new PLGetCommunityNameValidationRule();
+                bool read1Valid = readRule.Validate(Read_CommunityName1, null).IsValid;
+                bool read2Valid = readRule.Validate(Read_CommunityName2, null).IsValid;
                 // Each name is entered twice. A pair counts only if both entries pass the rule and
                 // match exactly, so a single valid entry with a differing confirmation is invalid.
-                bool ReadValid = (x1 && x2 && Read_CommunityName1 == Read_CommunityName2);
+                bool ReadValid = (read1Valid && read2Valid && Read_CommunityName1 == Read_CommunityName2);
 
                 // This getter has a side effect: the stored read community name is updated only
                 // when the pair is valid. An invalid pair leaves the previously stored value
                 // untouched.
                 if (ReadValid)
                 {
-                    PLGetCommunityName.labelValue.value = Read_CommunityName1.ToString();
+                    PLGetCommunityName.labelValue.value = Read_CommunityName1;
                 }
 
-                PLSetCommunityNameValidationRule rule2 = new PLSetCommunityNameValidationRule();
-                bool x3 = rule2.Validate(ReadWrite_CommunityName1, null).IsValid;
-                bool x4 = rule2.Validate(ReadWrite_CommunityName2, null).IsValid;
-                bool RWValid = (x3 && x4 && ReadWrite_CommunityName1 == ReadWrite_CommunityName2);
+                PLSetCommunityNameValidationRule readWriteRule = new PLSetCommunityNameValidationRule();
+                bool readWrite1Valid = readWriteRule.Validate(ReadWrite_CommunityName1, null).IsValid;
+                bool readWrite2Valid = readWriteRule.Validate(ReadWrite_CommunityName2, null).IsValid;
+                bool RWValid = (readWrite1Valid && readWrite2Valid && ReadWrite_CommunityName1 == ReadWrite_CommunityName2);
 
 
                 if (RWValid)
                 {
-                    PLSetCommunityName.labelValue.value = ReadWrite_CommunityName1.ToString();
+                    PLSetCommunityName.labelValue.value = ReadWrite_CommunityName1;
                 }
 
                 bool result = false;
@@ -482,14 +482,14 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// <returns></returns>
         public bool check_relatedVM_item()
         {
-            // Both values must hold "True" or "False" text; anything else makes bool.Parse throw.
-            bool bV3Item = bool.Parse(SNMPv3VM.SNMPv3.value.ToString());
-            bool vV3State = bool.Parse(SNMPv3VM.SNMPv3State.ToString());
+            // The SNMPv3 item value must hold "True" or "False" text; anything else makes bool.Parse throw.
+            bool snmpV3Value = bool.Parse(SNMPv3VM.SNMPv3.value.ToString());
+            bool snmpV3State = SNMPv3VM.SNMPv3State;
 
             // When SNMPv3 is included and its state is true but its item value is false, the
             // access mode is forced to readwrite and true is returned. The value is set on the
             // label directly, so no property notification is raised here.
-            if (SNMPv3VM.IsChecked && vV3State && !bV3Item)
+            if (SNMPv3VM.IsChecked && snmpV3State && !snmpV3Value)
             {
                 SNMPv1.value = SNMPV1Access.readwrite;
                 this._OldSNMPV1Access = SNMPV1Access.readwrite;
@@ -500,20 +500,20 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
         public void updateRelatedVM()
         {
-            bool bV3Item = bool.Parse(SNMPv3VM.SNMPv3.value.ToString());
+            bool snmpV3Value = bool.Parse(SNMPv3VM.SNMPv3.value.ToString());
 
             // This asks only when SNMPv3 is included with its item value false and this group has
             // just been excluded. Both booleans must parse, or bool.Parse throws.
-            if (SNMPv3VM.IsChecked && !bV3Item && !this.IsChecked)
+            if (SNMPv3VM.IsChecked && !snmpV3Value && !this.IsChecked)
             {
                 MUIManager muiManager = MUIManager.Instance;
 
                 string remindmessage = muiManager.GetString("idsnmpv1confirmremovewarn", "{0}displaytext") + muiManager.GetString("idsnmpv1confirmremovewarn", "{0}helptext") + "\n" + muiManager.GetString("idsnmpv1confirmremovewarn", "{0}questiontext");
-                CommonDialog cd = new CommonDialog(CommonDialog.CommonDialogType.YesNo, "Policy Validation Error", remindmessage, "Yes", "No");
+                CommonDialog dialog = new CommonDialog(CommonDialog.CommonDialogType.YesNo, "Policy Validation Error", remindmessage, "Yes", "No");
                 // Only an explicit No re-includes the group; a null dialog result keeps it
                 // excluded. Setting IsChecked re-enters this method, but the check above is then
                 // false because the group is included.
-                if (cd.ShowDialog() == false)
+                if (dialog.ShowDialog() == false)
                 {
                     IsChecked = true;
                 }

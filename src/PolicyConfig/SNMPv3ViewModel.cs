@@ -223,13 +223,13 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     System.Threading.Tasks.Task.Delay(100).Wait();
-                    _Dispatcher.Invoke((Action)(() =>
+                    _Dispatcher.Invoke(() =>
                     {
                         OnPropertyChanged("SNMPv3");
                         OnPropertyChanged(ViewModelBase.MemberInfoGetting.GetMemberName(() => CurrentLockType));
                         OnPropertyChanged(ViewModelBase.MemberInfoGetting.GetMemberName(() => SNMPv3ValidationTooltip));
                         OnPropertyChanged(ViewModelBase.MemberInfoGetting.GetMemberName(() => IsValid));
-                    }));
+                    });
                 });
             }
         }
@@ -530,7 +530,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 // previous stored value in place.
                 if (authenticationValid == true)
                 {
-                    PLSnmpV3AuthPassphrase.labelValue.value = Authentication1.ToString();
+                    PLSnmpV3AuthPassphrase.labelValue.value = Authentication1;
                 }
 
                 Boolean privacyValid = new IXVEVO.SCCM.PolicyManagement.ValidationRule.PLSnmpV3PrivacyPassphraseValidationRule().Validate(Privacy1, null).IsValid &&
@@ -539,7 +539,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
                 if (privacyValid == true)
                 {
-                    PLSnmpV3PrivacyPassphrase.labelValue.value = Privacy1.ToString();
+                    PLSnmpV3PrivacyPassphrase.labelValue.value = Privacy1;
                 }
 
                 return new IXVEVO.SCCM.PolicyManagement.ValidationRule.PLSnmpV3UserNameValidationRule().Validate(SNMPv3UserName.value, null).IsValid &&
@@ -558,10 +558,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// </summary>
         public Boolean check_relatedVM_item()
         {
-            SNMPV1Access SNMPv1VMValue = (SNMPV1Access)Enum.Parse(typeof(SNMPV1Access), SNMPv1VM.SNMPv1.value.ToString());
+            SNMPV1Access snmpV1Access = (SNMPV1Access)Enum.Parse(typeof(SNMPV1Access), SNMPv1VM.SNMPv1.value.ToString());
 
             if (SNMPv1VM.IsChecked == true
-                && SNMPv1VMValue != SNMPV1Access.readwrite)
+                && snmpV1Access != SNMPV1Access.readwrite)
             {
                 this.SNMPv3.value = true;
                 return true;
@@ -575,12 +575,12 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// </summary>
         public void updateRelatedVM()
         {
-            SNMPV1Access SNMPv1VMValue = (SNMPV1Access)Enum.Parse(typeof(SNMPV1Access), SNMPv1VM.SNMPv1.value.ToString());
+            SNMPV1Access snmpV1Access = (SNMPV1Access)Enum.Parse(typeof(SNMPV1Access), SNMPv1VM.SNMPv1.value.ToString());
 
             // SNMPv3 is being removed while SNMPv1/v2 is included but not read/write. Answering "No"
             // restores SNMPv3 by setting IsChecked, which calls this method again.
             if (SNMPv1VM.IsChecked == true
-                  && SNMPv1VMValue != SNMPV1Access.readwrite
+                  && snmpV1Access != SNMPV1Access.readwrite
                   && this.IsChecked == false)
             {
                 MUIManager mUIManager = MUIManager.Instance;

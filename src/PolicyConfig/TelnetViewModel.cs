@@ -45,8 +45,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string severity = value.ToString();
-                PLTelnet.Severity = severity;
+                PLTelnet.Severity = value.ToString();
                 OnPropertyChanged("Severity");
             }
         }

@@ -41,8 +41,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             }
             set
             {
-                string severityStr = value.ToString();
-                PLWebEncryptionSettings.Severity = severityStr;
+                PLWebEncryptionSettings.Severity = value.ToString();
                 OnPropertyChanged("Severity");
             }
         }
