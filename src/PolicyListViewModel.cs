@@ -546,10 +546,10 @@ namespace IXVEVO.SCCM.PolicyManagement
             IsAsyncOperationRunning = true;
             // The IDs are captured before the list is reloaded, because reloading replaces every
             // item and clears the selection.
-            var checkedDeviceIDs = PolicyList.Where(x => x.IsSelected).Select(y => y.ID).ToList();
+            var policyIds = PolicyList.Where(x => x.IsSelected).Select(y => y.ID).ToList();
             try
             {
-                await DeletePolicyAsync(checkedDeviceIDs);
+                await DeletePolicyAsync(policyIds);
             }
             finally
             {
@@ -563,11 +563,11 @@ namespace IXVEVO.SCCM.PolicyManagement
         public async Task DeletePolicy(string policyId)
         {
             IsAsyncOperationRunning = true;
-            var checkedDeviceIDs = new List<string>();
-            checkedDeviceIDs.Add(policyId);
+            var policyIds = new List<string>();
+            policyIds.Add(policyId);
             try
             {
-                await DeletePolicyAsync(checkedDeviceIDs);
+                await DeletePolicyAsync(policyIds);
             }
             finally
             {
@@ -575,13 +575,13 @@ namespace IXVEVO.SCCM.PolicyManagement
             }
         }
 
-        private Task DeletePolicyAsync(List<string> checkedDeviceIDs)
+        private Task DeletePolicyAsync(List<string> policyIds)
         {
             return Task.Factory.StartNew(() =>
             {
-                foreach (var checkedDeviceID in checkedDeviceIDs)
+                foreach (var policyId in policyIds)
                 {
-                    HPSMManager.Instance.DeletePolicy(checkedDeviceID).Wait();
+                    HPSMManager.Instance.DeletePolicy(policyId).Wait();
                 }
                 // These notifications are raised from a pool thread, before the reload empties the
                 // list.
@@ -613,11 +613,11 @@ namespace IXVEVO.SCCM.PolicyManagement
             return Task.Factory.StartNew(() =>
             {
                 HPSMManager.Instance.SavePolicy(policy, policyConfig, policyID, isValid).Wait();
-                var checkedDeviceIDs = new List<string>();
-                checkedDeviceIDs.Add(policyID);
+                var policyIds = new List<string>();
+                policyIds.Add(policyID);
                 // Saving toggles the lock of the saved policy, on the assumption that it was
                 // locked for editing. If it was not locked, this call locks it.
-                UnlockPolicyAsync(checkedDeviceIDs).Wait();
+                UnlockPolicyAsync(policyIds).Wait();
                 GetPolicyListAsync().Wait();
             });
         }
@@ -626,12 +626,12 @@ namespace IXVEVO.SCCM.PolicyManagement
         /// Despite its name, this toggles the lock state of each given policy and then reloads the
         /// list.
         /// </summary>
-        public async Task UnlockPolicy(List<string> checkedDeviceIDs)
+        public async Task UnlockPolicy(List<string> policyIds)
         {
             IsAsyncOperationRunning = true;
             try
             {
-                await UnlockPolicyAsync(checkedDeviceIDs);
+                await UnlockPolicyAsync(policyIds);
                 await GetPolicyListAsync();
             }
             finally
@@ -640,13 +640,13 @@ namespace IXVEVO.SCCM.PolicyManagement
             }
         }
 
-        public Task UnlockPolicyAsync(List<string> checkedDeviceIDs)
+        public Task UnlockPolicyAsync(List<string> policyIds)
         {
             return Task.Factory.StartNew(() =>
             {
-                foreach (var checkedDeviceID in checkedDeviceIDs)
+                foreach (var policyId in policyIds)
                 {
-                    var policyLockStatusTask = HPSMManager.Instance.GetPolicyLockStatus(checkedDeviceID);
+                    var policyLockStatusTask = HPSMManager.Instance.GetPolicyLockStatus(policyId);
                     policyLockStatusTask.Wait();
                     PolicyLockStatus policyLockStatus = policyLockStatusTask.Result;
                     // The lock state is inverted, so a policy that was unlocked becomes locked.
@@ -659,7 +659,7 @@ namespace IXVEVO.SCCM.PolicyManagement
                     {
                         policyLockStatus.locked = true;
                     }
-                    HPSMManager.Instance.ChangePolicyLockStatus(checkedDeviceID, policyLockStatus).Wait();
+                    HPSMManager.Instance.ChangePolicyLockStatus(policyId, policyLockStatus).Wait();
                 }
 
             });

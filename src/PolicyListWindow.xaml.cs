@@ -50,21 +50,21 @@ namespace IXVEVO.SCCM.PolicyManagement
                 //Policyリストを更新する
                 await viewModel.PolicyRefresh();
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
                 // The load failure is logged before any dialog so it is recorded even if the
                 // window is already closed.
                 Logger.WriteCurrentFunctionName();
-                Logger.E(x);
+                Logger.E(ex);
 
-                string msg = x.Message;
+                string msg = ex.Message;
                 // Walks to the innermost exception; only that one is checked for HPSMException,
                 // whose ToString replaces the top-level message.
-                while (x.InnerException != null)
+                while (ex.InnerException != null)
                 {
-                    x = x.InnerException;
+                    ex = ex.InnerException;
                 }
-                var hpsmx = x as HPSMException;
+                var hpsmx = ex as HPSMException;
                 if (null != hpsmx)
                 {
                     msg = hpsmx.ToString();

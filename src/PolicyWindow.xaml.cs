@@ -24,11 +24,11 @@ namespace IXVEVO.SCCM.PolicyManagement
         }
         private void PolicyWindow_Closing(object sender, CancelEventArgs e)
         {
-            PolicyWindowViewModel config = this.DataContext as PolicyWindowViewModel;
+            PolicyWindowViewModel viewModel = this.DataContext as PolicyWindowViewModel;
             
-            // DataContext is expected to be a PolicyWindowViewModel; any other value leaves config
+            // DataContext is expected to be a PolicyWindowViewModel; any other value leaves viewModel
             // null and this line throws. A true DialogResult skips the prompt entirely.
-            if(this.DialogResult != true && config.PolicyVM.IsDataChanged())
+            if(this.DialogResult != true && viewModel.PolicyVM.IsDataChanged())
             {
                 string resourcename = "stringdirtypolicysave";
                 LanguageConverter converter = new LanguageConverter();

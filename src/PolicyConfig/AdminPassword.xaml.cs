@@ -14,8 +14,6 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
     /// </summary>
     public partial class AdminPassword : UserControl, IGoToNextPage
     {
-        object text;
-
         /// <summary>
         ///  Constructor
         /// </summary>
@@ -162,35 +160,35 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// <param name="e"></param>
         private void OnLockDurationAndResetAttempts_TextChanged(object sender, TextChangedEventArgs e)
         {
-            BindingExpression be = BindingOperations.GetBindingExpression(this.ui_ResetAttemptsAfter, TextBox.TextProperty);
-            BindingExpressionBase beb = BindingOperations.GetBindingExpressionBase(this.ui_ResetAttemptsAfter, TextBox.TextProperty);
+            BindingExpression resetAttemptsBE = BindingOperations.GetBindingExpression(this.ui_ResetAttemptsAfter, TextBox.TextProperty);
+            BindingExpressionBase resetAttemptsBEB = BindingOperations.GetBindingExpressionBase(this.ui_ResetAttemptsAfter, TextBox.TextProperty);
             // Both boxes are cleared before validating because either box's edit can change the
             // cross-field error shown on the lockout box.
-            Validation.ClearInvalid(beb);
+            Validation.ClearInvalid(resetAttemptsBEB);
 
-            BindingExpression be1 = BindingOperations.GetBindingExpression(this.ui_LockoutDuration, TextBox.TextProperty);
-            BindingExpressionBase beb1 = BindingOperations.GetBindingExpressionBase(this.ui_LockoutDuration, TextBox.TextProperty);
-            Validation.ClearInvalid(beb1);
+            BindingExpression lockDurationBE = BindingOperations.GetBindingExpression(this.ui_LockoutDuration, TextBox.TextProperty);
+            BindingExpressionBase lockDurationBEB = BindingOperations.GetBindingExpressionBase(this.ui_LockoutDuration, TextBox.TextProperty);
+            Validation.ClearInvalid(lockDurationBEB);
 
-            PLAdminResetAttemptsValidationRule plReset = new PLAdminResetAttemptsValidationRule();
-            PLAdminLockoutDurationValidationRule plDu = new PLAdminLockoutDurationValidationRule();
+            PLAdminResetAttemptsValidationRule resetAttemptsRule = new PLAdminResetAttemptsValidationRule();
+            PLAdminLockoutDurationValidationRule lockoutDurationRule = new PLAdminLockoutDurationValidationRule();
 
-            ValidationResult resultReset = plReset.Validate(ui_ResetAttemptsAfter.Text, null);
-            ValidationResult resultDu = plDu.Validate(ui_LockoutDuration.Text, null);
+            ValidationResult resetAttemptsResult = resetAttemptsRule.Validate(ui_ResetAttemptsAfter.Text, null);
+            ValidationResult lockoutDurationResult = lockoutDurationRule.Validate(ui_LockoutDuration.Text, null);
 
-            if (!resultReset.IsValid)
+            if (!resetAttemptsResult.IsValid)
             {
                 // ExceptionValidationRule is only a placeholder owner for the manually created
                 // error. Validation.MarkInvalid shows the error without changing the binding.
-                var error = new ValidationError(new ExceptionValidationRule(), be);
-                error.ErrorContent = resultReset.ErrorContent;
-                Validation.MarkInvalid(beb, error);
+                var error = new ValidationError(new ExceptionValidationRule(), resetAttemptsBE);
+                error.ErrorContent = resetAttemptsResult.ErrorContent;
+                Validation.MarkInvalid(resetAttemptsBEB, error);
             }
-            if (!resultDu.IsValid)
+            if (!lockoutDurationResult.IsValid)
             {
-                var error = new ValidationError(new ExceptionValidationRule(), be1);
-                error.ErrorContent = resultDu.ErrorContent;
-                Validation.MarkInvalid(beb1, error);
+                var error = new ValidationError(new ExceptionValidationRule(), lockDurationBE);
+                error.ErrorContent = lockoutDurationResult.ErrorContent;
+                Validation.MarkInvalid(lockDurationBEB, error);
             }
 
             int resetAttemptTime, lockDurationTime;
@@ -205,9 +203,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 // If the lockout box already has a range error, this replaces it with the
                 // cross-field error.
-                var error = new ValidationError(new ExceptionValidationRule(), be1);
+                var error = new ValidationError(new ExceptionValidationRule(), lockDurationBE);
                 error.ErrorContent = ValidationMessageGetter.GetResource("Policy_AdminEWSPassword_LockoutDuration(seconds)_Reset");
-                Validation.MarkInvalid(beb1, error);
+                Validation.MarkInvalid(lockDurationBEB, error);
             }
         }
 

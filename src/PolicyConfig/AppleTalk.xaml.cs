@@ -25,8 +25,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         }
 
         /// <summary>
-        /// The handler name is spelled ApplTalk. It is wired in the constructor, so renaming it
-        /// means changing both places.
+        /// Unloaded handler
         /// </summary>
         void AppleTalk_Unloaded(object sender, RoutedEventArgs e)
         {

@@ -85,11 +85,11 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 viewModel.FileSystemPassword2 = this.ui_systemPW2.Password;
             }
-            PLFileSystemPasswordValidationRule vr10 = new PLFileSystemPasswordValidationRule();
-            ValidationResult rst10 = vr10.Validate(this.ui_systemPW1.Password, null);
-            if (!rst10.IsValid)
+            PLFileSystemPasswordValidationRule passwordRule = new PLFileSystemPasswordValidationRule();
+            ValidationResult passwordResult = passwordRule.Validate(this.ui_systemPW1.Password, null);
+            if (!passwordResult.IsValid)
             {
-                string errMsg = rst10.ErrorContent as string;
+                string errMsg = passwordResult.ErrorContent as string;
                 this.ui_systemPWTooltip.Text = errMsg;
                 this.ui_systemPWDTooltipImg.Visibility = System.Windows.Visibility.Visible;
             }

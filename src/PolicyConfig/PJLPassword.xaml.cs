@@ -75,9 +75,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         {
             // Never called from the XAML shown. It casts the sender to TextBox, while both boxes
             // on this page are PasswordBox.
-            System.Text.RegularExpressions.Regex YourRegex = new System.Text.RegularExpressions.Regex(IXVEVO.SCCM.Asset.Validator.InputLimitation.NumberOnlyAllow);
+            System.Text.RegularExpressions.Regex numberOnlyRegex = new System.Text.RegularExpressions.Regex(IXVEVO.SCCM.Asset.Validator.InputLimitation.NumberOnlyAllow);
 
-            e.Handled = YourRegex.IsMatch(
+            e.Handled = numberOnlyRegex.IsMatch(
                 (sender as TextBox).Text.Insert(
                 (sender as TextBox).SelectionStart, e.Text));
         }
@@ -133,7 +133,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// </summary>
         private void ui_Remediation_SwitchClick(object sender, RoutedEventArgs e)
         {
-            if (ui_Remediation.IsChecked.Value == true)
+            if (ui_Remediation.IsChecked.Value)
             {
                 PJLPasswordViewModel viewmodel = this.DataContext as PJLPasswordViewModel;
                 if (viewmodel == null)

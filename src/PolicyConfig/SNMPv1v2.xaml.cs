@@ -132,10 +132,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
 
             // Only the first box is checked against the rule; the second must then match it
             // exactly.
-            ValidationResult getCommunityName1 = new PLGetCommunityNameValidationRule().Validate(ui_Read_CommunityName1.Password, null);
-            if (!getCommunityName1.IsValid)
+            ValidationResult readNameResult = new PLGetCommunityNameValidationRule().Validate(ui_Read_CommunityName1.Password, null);
+            if (!readNameResult.IsValid)
             {
-                string content = getCommunityName1.ErrorContent as string;
+                string content = readNameResult.ErrorContent as string;
                 ui_Read_CommunityTooltip.Text = content;
                 ui_Read_CommunityTooltipImg.Visibility = Visibility.Visible;
                 return;
@@ -185,10 +185,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 ui_ReadWrite_CommunityTooltipImg.Visibility = Visibility.Hidden;
                 return;
             }
-            ValidationResult setCommunityName1 = new PLSetCommunityNameValidationRule().Validate(ui_ReadWrite_CommunityName1.Password, null);
-            if (!setCommunityName1.IsValid)
+            ValidationResult readWriteNameResult = new PLSetCommunityNameValidationRule().Validate(ui_ReadWrite_CommunityName1.Password, null);
+            if (!readWriteNameResult.IsValid)
             {
-                string content = setCommunityName1.ErrorContent as string;
+                string content = readWriteNameResult.ErrorContent as string;
                 ui_ReadWrite_CommunityTooltip.Text = content;
                 ui_ReadWrite_CommunityTooltipImg.Visibility = Visibility.Visible;
                 return;

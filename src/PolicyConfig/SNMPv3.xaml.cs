@@ -46,10 +46,10 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 ui_Privacy1.Password = viewModel.Privacy1;
                 ui_Privacy2.Password = viewModel.Privacy2;
                 //This is to invoke the setter of SNMPv3UserName
-                var x = viewModel.SNMPv3UserName;
+                var userName = viewModel.SNMPv3UserName;
                 // Reading and writing back the same value runs the property setter, and with it
                 // any side effects, once on load.
-                viewModel.SNMPv3UserName = x;
+                viewModel.SNMPv3UserName = userName;
             }
 
             // Without an SNMPv3ViewModel both branches are skipped. When the check returns true,
@@ -134,17 +134,17 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 return;
             }
 
-            PLSnmpV3UserNameValidationRule vr1 = new PLSnmpV3UserNameValidationRule();
-            ValidationResult rst1 = vr1.Validate(this.ui_SNMPv3UserName.Text, null);
+            PLSnmpV3UserNameValidationRule userNameRule = new PLSnmpV3UserNameValidationRule();
+            ValidationResult userNameResult = userNameRule.Validate(this.ui_SNMPv3UserName.Text, null);
 
-            if (rst1.IsValid)
+            if (userNameResult.IsValid)
             {
                 viewModel.SNMPv3UserName.value = this.ui_SNMPv3UserName.Text;
                 this.ui_SNMPv3UserNameTooltipImg.Visibility = System.Windows.Visibility.Hidden;
             }
             else
             {
-                string errMsg = rst1.ErrorContent as string;
+                string errMsg = userNameResult.ErrorContent as string;
                 this.ui_SNMPv3UserNameTooltip.Text = errMsg;
                 this.ui_SNMPv3UserNameTooltipImg.Visibility = System.Windows.Visibility.Visible;
             }
@@ -170,16 +170,16 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 viewModel.MinimumPasswordLength.value = this.ui_MinimumPWLength.Text;
             }
 
-            PLSnmpV3MinPasswordLengthValidationRule vr6 = new PLSnmpV3MinPasswordLengthValidationRule();
-            ValidationResult rst6 = vr6.Validate(this.ui_MinimumPWLength.Text, null);
-            if (rst6.IsValid)
+            PLSnmpV3MinPasswordLengthValidationRule minLengthRule = new PLSnmpV3MinPasswordLengthValidationRule();
+            ValidationResult minLengthResult = minLengthRule.Validate(this.ui_MinimumPWLength.Text, null);
+            if (minLengthResult.IsValid)
             {
                 viewModel.MinimumPasswordLength.value = this.ui_MinimumPWLength.Text;
                 this.ui_MinimumPWLengthTooltipImg.Visibility = System.Windows.Visibility.Hidden;
             }
             else
             {
-                string errMsg = rst6.ErrorContent as string;
+                string errMsg = minLengthResult.ErrorContent as string;
                 this.ui_MinimumPWLengthTooltip.Text = errMsg;
                 this.ui_MinimumPWLengthTooltipImg.Visibility = System.Windows.Visibility.Visible;
             }
@@ -213,11 +213,11 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
                 viewModel.Authentication2 = this.ui_Authentication2.Password;
             }
 
-            PLSnmpV3AuthPassphraseValidationRule vr2 = new PLSnmpV3AuthPassphraseValidationRule();
-            ValidationResult rst2 = vr2.Validate(this.ui_Authentication1.Password, null);
-            if (!rst2.IsValid)
+            PLSnmpV3AuthPassphraseValidationRule authenticationRule = new PLSnmpV3AuthPassphraseValidationRule();
+            ValidationResult authenticationResult = authenticationRule.Validate(this.ui_Authentication1.Password, null);
+            if (!authenticationResult.IsValid)
             {
-                string errMsg = rst2.ErrorContent as string;
+                string errMsg = authenticationResult.ErrorContent as string;
                 this.ui_AuthenticationTooltip.Text = errMsg;
                 this.ui_AuthenticationTooltipImg.Visibility = System.Windows.Visibility.Visible;
             }
@@ -225,11 +225,11 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 if (this.ui_Authentication1.Password == this.ui_Authentication2.Password)
                 {
-                    int provideLength = 0;
+                    int minimumLength = 0;
                     // When the text does not parse, for example an empty box or "1.5", the length
                     // stays 0, so no minimum is enforced.
-                    int.TryParse(ui_MinimumPWLength.Text, out provideLength);
-                    if (this.ui_Authentication1.Password.Length < provideLength)
+                    int.TryParse(ui_MinimumPWLength.Text, out minimumLength);
+                    if (this.ui_Authentication1.Password.Length < minimumLength)
                     {
                         string errMsg = ValidationMessageGetter.GetResource("Policy_SNMPv3_Passphrase");
                         // This replaces every "8" in the resource message, for example "at least 8
@@ -276,11 +276,11 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 viewModel.Privacy2 = this.ui_Privacy2.Password;
             }
-            PLSnmpV3PrivacyPassphraseValidationRule vr4 = new PLSnmpV3PrivacyPassphraseValidationRule();
-            ValidationResult rst4 = vr4.Validate(this.ui_Privacy1.Password, null);
-            if (!rst4.IsValid)
+            PLSnmpV3PrivacyPassphraseValidationRule privacyRule = new PLSnmpV3PrivacyPassphraseValidationRule();
+            ValidationResult privacyResult = privacyRule.Validate(this.ui_Privacy1.Password, null);
+            if (!privacyResult.IsValid)
             {
-                string errMsg = rst4.ErrorContent as string;
+                string errMsg = privacyResult.ErrorContent as string;
                 this.ui_PrivacyTooltip.Text = errMsg;
                 this.ui_PrivacyTooltipImg.Visibility = System.Windows.Visibility.Visible;
             }
@@ -288,9 +288,9 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             {
                 if (this.ui_Privacy1.Password == this.ui_Privacy2.Password)
                 {
-                    int provideLength = 0;
-                    int.TryParse(ui_MinimumPWLength.Text, out provideLength);
-                    if (this.ui_Privacy1.Password.Length < provideLength)
+                    int minimumLength = 0;
+                    int.TryParse(ui_MinimumPWLength.Text, out minimumLength);
+                    if (this.ui_Privacy1.Password.Length < minimumLength)
                     {
                         string errMsg = ValidationMessageGetter.GetResource("Policy_SNMPv3_Passphrase_Privacy");
                         // The replacement text here differs from the authentication case because
@@ -336,18 +336,18 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
             int.TryParse(this.ui_ResetAttemptsAfter.Text, out resetAttemptsAfter);
             int.TryParse(this.ui_LockoutDuration.Text, out lockDuration);
 
-            PLSnmpV3ResetAttemptsValidationRule vr7 = new PLSnmpV3ResetAttemptsValidationRule();
-            PLSnmpV3LockoutDurationValidationRule vr8 = new PLSnmpV3LockoutDurationValidationRule();
-            ValidationResult rst7 = vr7.Validate(this.ui_ResetAttemptsAfter.Text, null);
-            ValidationResult rst8 = vr8.Validate(this.ui_LockoutDuration.Text, null);
-            if (!rst7.IsValid)
+            PLSnmpV3ResetAttemptsValidationRule resetAttemptsRule = new PLSnmpV3ResetAttemptsValidationRule();
+            PLSnmpV3LockoutDurationValidationRule lockoutDurationRule = new PLSnmpV3LockoutDurationValidationRule();
+            ValidationResult resetAttemptsResult = resetAttemptsRule.Validate(this.ui_ResetAttemptsAfter.Text, null);
+            ValidationResult lockoutDurationResult = lockoutDurationRule.Validate(this.ui_LockoutDuration.Text, null);
+            if (!resetAttemptsResult.IsValid)
             {
-                var error = new ValidationError(new ExceptionValidationRule(), resetAttemptsBE) { ErrorContent = rst7.ErrorContent };
+                var error = new ValidationError(new ExceptionValidationRule(), resetAttemptsBE) { ErrorContent = resetAttemptsResult.ErrorContent };
                 Validation.MarkInvalid(resetAttemptsBEB, error);
             }
-            if (!rst8.IsValid)
+            if (!lockoutDurationResult.IsValid)
             {
-                var error = new ValidationError(new ExceptionValidationRule(), lockDurationBE) { ErrorContent = rst8.ErrorContent };
+                var error = new ValidationError(new ExceptionValidationRule(), lockDurationBE) { ErrorContent = lockoutDurationResult.ErrorContent };
                 Validation.MarkInvalid(lockDurationBEB, error);
             }
 
@@ -402,9 +402,8 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyConfig
         /// </summary>
         private bool IsNumericString(string text)
         {
-            Regex _regex;
-            _regex = new Regex("[^0-9.-]+");
-            return !_regex.IsMatch(text);
+            Regex regex = new Regex("[^0-9.-]+");
+            return !regex.IsMatch(text);
         }
         /// <summary>
         /// A paste with no text, such as an image, is always rejected.

@@ -46,7 +46,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
             {
                 Logger.WriteCurrentFunctionName();
                 Logger.E(ex);
-                string msg2 = ex.Message;
+                string message = ex.Message;
                 while (ex.InnerException != null)
                 {
                     ex = ex.InnerException;
@@ -54,12 +54,12 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 var hpsmEx = ex as HPSMException;
                 if (hpsmEx != null)
                 {
-                    msg2 = hpsmEx.ToString();
+                    message = hpsmEx.ToString();
                 }
                 viewModel.IsAsyncOperationRunning = false;
                 if (!viewModel.IsClosedWindow)
                 {
-                    var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", msg2);
+                    var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", message);
                     dlg.Owner = Window.GetWindow(this);
                     dlg.ShowDialog();
                 }
@@ -89,33 +89,32 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 }
                 string newPolicyName = newPolicyWindow.GetPolicyName();
                 viewModel.IsAsyncOperationRunning = true;
-                var res = await viewModel.CreatePolicy(newPolicyName, "LimitedPolicy");
-                var newPolicyId = res;
-                var policyDetailVm = new PolicyListViewModel.PolicyViewModel(newPolicyId, true);
+                var newPolicy = await viewModel.CreatePolicy(newPolicyName, "LimitedPolicy");
+                var policyDetailVm = new PolicyListViewModel.PolicyViewModel(newPolicy, true);
                 if (policyDetailVm == null)
                 {
                     return;
                 }
-                var polistWin = new PolicyWindow();
+                var policyWindow = new PolicyWindow();
                 await policyDetailVm.Refresh();
                 viewModel.IsAsyncOperationRunning = false;
-                var viewModelPolicy = new PolicyWindowViewModel(policyDetailVm);
-                polistWin.DataContext = viewModelPolicy;
-                polistWin.Owner = Window.GetWindow(this);
-                polistWin.ShowDialog();
-                if (polistWin.DialogResult == false)
+                var policyWindowViewModel = new PolicyWindowViewModel(policyDetailVm);
+                policyWindow.DataContext = policyWindowViewModel;
+                policyWindow.Owner = Window.GetWindow(this);
+                policyWindow.ShowDialog();
+                if (policyWindow.DialogResult == false)
                 {
                     await viewModel.DeletePolicy(policyDetailVm.ID);
                     return;
                 }
                 var summary = policyDetailVm.Configurations.Where(x => x.GroupName == "Summary").First();
-                await viewModel.SavePolicy(viewModelPolicy.PolicyVM.PolicyDetailModel, viewModelPolicy.PolicyVM.PolicyConfigItemModel, viewModelPolicy.PolicyVM.PolicyModel.id, summary.IsValid);
+                await viewModel.SavePolicy(policyWindowViewModel.PolicyVM.PolicyDetailModel, policyWindowViewModel.PolicyVM.PolicyConfigItemModel, policyWindowViewModel.PolicyVM.PolicyModel.id, summary.IsValid);
             }
             catch (Exception ex)
             {
                 Logger.WriteCurrentFunctionName();
                 Logger.E(ex);
-                string msg2 = ex.Message;
+                string message = ex.Message;
                 while (ex.InnerException != null)
                 {
                     ex = ex.InnerException;
@@ -123,12 +122,12 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 var hpsmEx = ex as HPSMException;
                 if (hpsmEx != null)
                 {
-                    msg2 = hpsmEx.ToString();
+                    message = hpsmEx.ToString();
                 }
                 viewModel.IsAsyncOperationRunning = false;
                 if (!viewModel.IsClosedWindow)
                 {
-                    var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", msg2);
+                    var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", message);
                     dlg.Owner = Window.GetWindow(this);
                     dlg.ShowDialog();
                 }
@@ -155,7 +154,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 {
                     Logger.WriteCurrentFunctionName();
                     Logger.E(ex);
-                    string msg2 = ex.Message;
+                    string message = ex.Message;
                     while (ex.InnerException != null)
                     {
                         ex = ex.InnerException;
@@ -163,17 +162,16 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                     var hpsmEx = ex as HPSMException;
                     if (hpsmEx != null)
                     {
-                        msg2 = hpsmEx.ToString();
+                        message = hpsmEx.ToString();
                     }
                     viewModel.IsAsyncOperationRunning = false;
                     if (!viewModel.IsClosedWindow)
                     {
-                        var dlgError = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", msg2);
+                        var dlgError = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", message);
                         dlgError.Owner = Window.GetWindow(this);
                         dlgError.ShowDialog();
                     }
                 }
-                var result = viewModel.PolicyList.Where(x => x.IsSelected).Select(y => y.ID).Count();
             }
         }
         
@@ -207,8 +205,8 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 viewModel.IsAsyncOperationRunning = true;
                 await selectedPolicyVM.Refresh();
                 viewModel.IsAsyncOperationRunning = false;
-                var vp = new PolicyWindowViewModel(selectedPolicyVM);
-                policyWindow.DataContext = vp;
+                var policyWindowViewModel = new PolicyWindowViewModel(selectedPolicyVM);
+                policyWindow.DataContext = policyWindowViewModel;
                 policyWindow.Owner = Window.GetWindow(this);
                 policyWindow.ShowDialog();
                 if (policyWindow.DialogResult == true)
@@ -221,7 +219,7 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
             {
                 Logger.WriteCurrentFunctionName();
                 Logger.E(ex);
-                string msg2 = ex.Message;
+                string message = ex.Message;
                 while (ex.InnerException != null)
                 {
                     ex = ex.InnerException;
@@ -229,12 +227,12 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 var hpsmEx = ex as HPSMException;
                 if (hpsmEx != null)
                 {
-                    msg2 = hpsmEx.ToString();
+                    message = hpsmEx.ToString();
                 }
                 viewModel.IsAsyncOperationRunning = false;
                 if (!viewModel.IsClosedWindow)
                 {
-                    var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", msg2);
+                    var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", message);
                     dlg.Owner = Window.GetWindow(this);
                     dlg.ShowDialog();
                 }
@@ -250,14 +248,14 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
             }
             try
             {
-                List<string> policyList = viewModel.PolicyList.Where(x => x.IsSelected).Select(y => y.ID).ToList();
-                await viewModel.UnlockPolicy(policyList);
+                List<string> selectedPolicyIds = viewModel.PolicyList.Where(x => x.IsSelected).Select(y => y.ID).ToList();
+                await viewModel.UnlockPolicy(selectedPolicyIds);
             }
             catch (Exception ex)
             {
                 Logger.WriteCurrentFunctionName();
                 Logger.E(ex);
-                string msg2 = ex.Message;
+                string message = ex.Message;
                 while (ex.InnerException != null)
                 {
                     ex = ex.InnerException;
@@ -265,12 +263,12 @@ namespace IXVEVO.SCCM.PolicyManagement.PolicyList
                 var hpsmEx = ex as HPSMException;
                 if (hpsmEx != null)
                 {
-                    msg2 = hpsmEx.ToString();
+                    message = hpsmEx.ToString();
                 }
                 viewModel.IsAsyncOperationRunning = false;
                 if (!viewModel.IsClosedWindow)
                 {
-                    var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", msg2);
+                    var dlg = new CommonDialog(CommonDialog.CommonDialogType.Ok, "Error", message);
                     dlg.Owner = Window.GetWindow(this);
                     dlg.ShowDialog();
                 }

@@ -35,12 +35,12 @@ namespace IXVEVO.SCCM.PolicyManagement.ViewModel
             this.MoveNextConfigurationContentCommand = new DelegateCommand((o) => MoveNextConfigurationContent(o));
         }
 
-        private void LoadConfigurationContent(object sender)
+        private void LoadConfigurationContent(object parameter)
         {
             
         }
 
-        private void MoveNextConfigurationContent(object sender)
+        private void MoveNextConfigurationContent(object parameter)
         {
 
         }
