@@ -26,7 +26,7 @@ namespace IXVEVO.SCCM.PolicyManagement.Converter
             LabelValue lb = value as LabelValue;
             Origin=lb;
             // Enum.Parse matches names with case and throws on text that names no member.
-            return (SNMPV1Access)Enum.Parse(typeof(SNMPV1Access), lb.value.ToString());
+            return Enum.Parse(typeof(SNMPV1Access), lb.value.ToString());
         }
 
         public override object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

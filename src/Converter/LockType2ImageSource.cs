@@ -27,9 +27,7 @@ namespace IXVEVO.SCCM.PolicyManagement.Converter
                 return null;
             }
 
-            // Round-tripping through ToString and Enum.Parse gives the same value as a direct
-            // cast.
-            LockType lockType = (LockType)Enum.Parse(typeof(LockType), value.ToString());
+            LockType lockType = (LockType)value;
             BitmapImage image = new BitmapImage();
             Uri uri = null;
             switch (lockType)

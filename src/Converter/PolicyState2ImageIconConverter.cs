@@ -25,35 +25,35 @@ namespace IXVEVO.SCCM.PolicyManagement.Converter
             {
                 return null;
             }
-            string str = value as string;
-            BitmapImage imgThumbBmp = new BitmapImage();
-            Uri Source = null;
+            string state = value as string;
+            BitmapImage image = new BitmapImage();
+            Uri uri = null;
             // The match is exact and case-sensitive; "valid" or "NEW" get no icon.
-            if (str == "Valid")
-                Source = ValidIcon;
-            else if (str == "Invalid")
-                Source = InvalidIcon;
-            else if (str == "New")
-                Source = NewIcon;
+            if (state == "Valid")
+                uri = ValidIcon;
+            else if (state == "Invalid")
+                uri = InvalidIcon;
+            else if (state == "New")
+                uri = NewIcon;
             else
-                Source = NoImgIcon;
+                uri = NoImgIcon;
             // With no source, the BitmapImage is returned without initialisation, which leaves the
             // cell blank.
-            if (Source != null)
+            if (uri != null)
             {
-                imgThumbBmp.BeginInit();
+                image.BeginInit();
                 // Decoding at 16 pixels wide keeps memory small while keeping the image's aspect
                 // ratio.
-                imgThumbBmp.DecodePixelWidth = 16;
-                imgThumbBmp.CreateOptions = BitmapCreateOptions.DelayCreation;
+                image.DecodePixelWidth = 16;
+                image.CreateOptions = BitmapCreateOptions.DelayCreation;
                 // OnLoad reads the whole image at load time, so the resource is not held open
                 // afterwards.
-                imgThumbBmp.CacheOption = BitmapCacheOption.OnLoad;
-                imgThumbBmp.UriSource = Source;
-                imgThumbBmp.EndInit();
+                image.CacheOption = BitmapCacheOption.OnLoad;
+                image.UriSource = uri;
+                image.EndInit();
             }
 
-            return imgThumbBmp;
+            return image;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -15,14 +15,12 @@ namespace IXVEVO.SCCM.PolicyManagement.Util
             {
                 return null;
             }
-            XmlNode xmlNode = null;
             using (XmlReader xmlReader = element.CreateReader())
             {
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.Load(xmlReader);
-                xmlNode = xmlDoc.DocumentElement;
+                return xmlDoc.DocumentElement;
             }
-            return xmlNode;
         }
 
         /// <summary>
@@ -35,7 +33,6 @@ namespace IXVEVO.SCCM.PolicyManagement.Util
             {
                 return null;
             }
-            XElement xElement = null;
             XDocument xDoc = new XDocument();
             using (XmlWriter xmlWriter = xDoc.CreateWriter())
             {
@@ -43,8 +40,7 @@ namespace IXVEVO.SCCM.PolicyManagement.Util
                 // complete.
                 node.WriteTo(xmlWriter);
             }
-            xElement = xDoc.Root;
-            return xElement;
+            return xDoc.Root;
         }
     }
 }

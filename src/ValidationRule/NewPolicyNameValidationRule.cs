@@ -51,27 +51,27 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
             {
                 return new ValidationResult(false, "Please enter a policy name.");
             }            
-            var trimedname = name.TrimEnd();
-            trimedname = trimedname.TrimStart();
+            var trimmedName = name.TrimEnd();
+            trimmedName = trimmedName.TrimStart();
 
-            List<string> list = new List<string>();
+            List<string> trimmedNames = new List<string>();
             foreach (var item in PolicyNameList)
             {
                 // Stored names are trimmed at compare time, so " Foo " and "foo" count as
                 // duplicates.
-                list.Add(item.TrimStart().TrimEnd());
+                trimmedNames.Add(item.TrimStart().TrimEnd());
             }
-            if (list.Contains(trimedname.ToLower()))
+            if (trimmedNames.Contains(trimmedName.ToLower()))
             {
                 return new ValidationResult(false, MUIManager.Instance.GetString("duplicatedpolicyname")); //other hard code message is there for long time, so it should localize together
             }
-            if (Regex.IsMatch(trimedname, InputLimitation.NotAllowedCharactersRegx))
+            if (Regex.IsMatch(trimmedName, InputLimitation.NotAllowedCharactersRegx))
             {
                 return new ValidationResult(false, MUIManager.Instance.GetString("invalidpolicyname")); //other hard code message is there for long time, so it should localize together
             }
             // The backslash is rejected on its own, in addition to the disallowed-character
             // pattern.
-            if (trimedname.Contains(@"\"))
+            if (trimmedName.Contains(@"\"))
             {
                 return new ValidationResult(false, MUIManager.Instance.GetString("invalidpolicyname"));
             }

@@ -47,7 +47,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
                 return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_AdminEWSPassword_LockoutDuration(seconds)"));
             }
             // TryParse allows signs and whitespace, so the digits-only pattern is checked as well.
-            if (!Regex.IsMatch((string)value, InputLimitation.NumberOnlyRegx))
+            if (!Regex.IsMatch(numstr, InputLimitation.NumberOnlyRegx))
             {
                 return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_AdminEWSPassword_LockoutDuration(seconds)"));
             }

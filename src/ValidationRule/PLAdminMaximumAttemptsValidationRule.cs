@@ -48,7 +48,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
                 return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_AdminEWSPassword_MaximumAttempts"));
             }
             // Rejects signs and padding that TryParse would accept, such as "+5".
-            if (!Regex.IsMatch((string)value, InputLimitation.NumberOnlyRegx))
+            if (!Regex.IsMatch(numStr, InputLimitation.NumberOnlyRegx))
             {
                 return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_AdminEWSPassword_MaximumAttempts"));
             }

@@ -20,12 +20,12 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
         public override ValidationResult Validate(Object value, CultureInfo cultureInfo)
         {
             var muiManager = MUIManager.Instance;
-            string valueembededmessage = muiManager.GetString("pladminminpasswordlengthnickname", "{0}") + ": " + 
+            string invalidMessage = muiManager.GetString("pladminminpasswordlengthnickname", "{0}") + ": " + 
                 muiManager.GetString("idinvalidminpasswordlength", "{0}displaytext")
                 + " " + muiManager.GetString("idinvalidminpasswordlength", "{0}helptext");
             if (!(value is string))
             {
-                return new ValidationResult(false, valueembededmessage);
+                return new ValidationResult(false, invalidMessage);
             }
 
             var pwdLen = value as string;
@@ -45,19 +45,19 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
             int newPwdLen;
             if(!Int32.TryParse(pwdLen, out newPwdLen))
             {
-                return new ValidationResult(false, valueembededmessage);
+                return new ValidationResult(false, invalidMessage);
             }   
                      
             // Bounds are inclusive: with min 8 and max 16, both 8 and 16 pass.
             if (minPwdLen > newPwdLen || newPwdLen > maxPwdLen)
             {
-                return new ValidationResult(false, valueembededmessage);
+                return new ValidationResult(false, invalidMessage);
             }
             // Still needed after TryParse, which accepts a leading sign and surrounding whitespace
             // such as "+8" or " 8".
-            if (!Regex.IsMatch((string)value, InputLimitation.NumberOnlyRegx))
+            if (!Regex.IsMatch(pwdLen, InputLimitation.NumberOnlyRegx))
             {
-                return new ValidationResult(false, valueembededmessage);
+                return new ValidationResult(false, invalidMessage);
             }
 
             return System.Windows.Controls.ValidationResult.ValidResult;

@@ -48,7 +48,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
                 return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_AdminEWSPassword_ResetAttempts(seconds)"));
             }
             // Catches inputs such as "-0" or " 30" that parse but are not plain digits.
-            if (!Regex.IsMatch((string)value, InputLimitation.NumberOnlyRegx))
+            if (!Regex.IsMatch(numstr, InputLimitation.NumberOnlyRegx))
             {
                 return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_AdminEWSPassword_ResetAttempts(seconds)"));
             }

@@ -50,15 +50,14 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
                 Logger.D("{0} : {1} : {2} Invalid.", this.ToString(), PolicyConfigurationKey, "MaxValue");
             }
 
-            int plSnmpv3MaximumAttempts;
-            // The parsed number is the lockout duration in seconds, despite the variable name.
-            if (!int.TryParse(val, out plSnmpv3MaximumAttempts))
+            int lockoutDuration;
+            if (!int.TryParse(val, out lockoutDuration))
             {
                 return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_SNMPv3_LockoutDuration(seconds)"));
             }
 
             // MinValue <= value <= MaxValue
-            if (min > plSnmpv3MaximumAttempts || max < plSnmpv3MaximumAttempts)
+            if (min > lockoutDuration || max < lockoutDuration)
             {
                 // Both bounds are inclusive. For example, with MinValue 0 and MaxValue 300, "300"
                 // passes and "301" fails.
@@ -66,7 +65,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
             }
 
             // Only number can be in.
-            if (!Regex.IsMatch((string)value, InputLimitation.NumberOnlyRegx))
+            if (!Regex.IsMatch(val, InputLimitation.NumberOnlyRegx))
             {
                 // This runs after the range check, so a sign or spaces that TryParse accepts are
                 // rejected here if NumberOnlyRegx does not match.

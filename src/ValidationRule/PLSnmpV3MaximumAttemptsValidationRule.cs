@@ -50,15 +50,15 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
                 Logger.D("{0} : {1} : {2} Invalid.", this.ToString(), PolicyConfigurationKey, "MaxValue");
             }
 
-            int plSnmpv3MaximumAttempts;
+            int maximumAttempts;
             // Empty text, non-integers and numbers outside the Int32 range fail here.
-            if (!int.TryParse(val, out plSnmpv3MaximumAttempts))
+            if (!int.TryParse(val, out maximumAttempts))
             {
                 return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_SNMPv3_MaximumAttempts"));
             }
 
             // MinValue <= value <= MaxValue
-            if (min > plSnmpv3MaximumAttempts || plSnmpv3MaximumAttempts > max)
+            if (min > maximumAttempts || maximumAttempts > max)
             {
                 // Both bounds are inclusive. For example, with MinValue 1 and MaxValue 10, "0" and
                 // "11" fail.
@@ -66,7 +66,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
             }
 
             // Only number can be in.
-            if (!Regex.IsMatch((string)value, InputLimitation.NumberOnlyRegx))
+            if (!Regex.IsMatch(val, InputLimitation.NumberOnlyRegx))
             {
                 // This runs after the range check, so text that int.TryParse accepts, such as " 5"
                 // or "+5", is still rejected if NumberOnlyRegx does not match.

@@ -30,8 +30,8 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
         {
             // The message is built from three localized strings on every call, before any check
             // runs, so every failure below returns the same text.
-            MUIManager mUIManager = MUIManager.Instance;
-            string invalidMessage = mUIManager.GetString("plsnmpv3minpasswordlengthnickname", "{0}") + ": " + mUIManager.GetString("idinvalidsnmpv3minpasswordlength", "{0}displaytext") + " " + mUIManager.GetString("idinvalidsnmpv3minpasswordlength", "{0}helptext");
+            MUIManager muiManager = MUIManager.Instance;
+            string invalidMessage = muiManager.GetString("plsnmpv3minpasswordlengthnickname", "{0}") + ": " + muiManager.GetString("idinvalidsnmpv3minpasswordlength", "{0}displaytext") + " " + muiManager.GetString("idinvalidsnmpv3minpasswordlength", "{0}helptext");
             // A null value is not a string, so null is rejected here.
             if (!(value is string))
             {
@@ -57,15 +57,15 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
                 Logger.D("{0} : {1} : {2} Invalid.", this.ToString(), PolicyConfigurationKey, "MaxValue");
             }
 
-            int plsnmpv3minpasswordlength;
+            int minPasswordLength;
             // Empty or non-integer text fails here, and so does a number beyond the Int32 range.
-            if (!int.TryParse(val, out plsnmpv3minpasswordlength))
+            if (!int.TryParse(val, out minPasswordLength))
             {
                 return new ValidationResult(false, invalidMessage);
             }
 
             // MinValue <= value <= MaxValue
-            if (min > plsnmpv3minpasswordlength || plsnmpv3minpasswordlength > max)
+            if (min > minPasswordLength || minPasswordLength > max)
             {
                 // Both bounds are inclusive. For example, with MinValue 8 and MaxValue 32, "8" and
                 // "32" pass and "33" fails.
@@ -73,7 +73,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
             }
 
             // Only number can be in.
-            if (!Regex.IsMatch((string)value, InputLimitation.NumberOnlyRegx))
+            if (!Regex.IsMatch(val, InputLimitation.NumberOnlyRegx))
             {
                 // This runs after the range check. Text that int.TryParse accepts, such as a
                 // leading sign or surrounding spaces, is still rejected if NumberOnlyRegx does not

@@ -60,7 +60,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
             }
 
             // NotAllowedCharacters can not be in.
-            if (Regex.IsMatch((string)value, InputLimitation.NotAllowedCharactersRegx))
+            if (Regex.IsMatch(val, InputLimitation.NotAllowedCharactersRegx))
             {
                 return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_SNMPv3_Passphrase_Privacy"));
             }

@@ -50,16 +50,15 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
                 Logger.D("{0} : {1} : {2} Invalid.", this.ToString(), PolicyConfigurationKey, "MaxValue");
             }
 
-            int plSnmpv3MaximumAttempts;
-            // The parsed number is the reset-attempts value, despite the variable name. Empty
-            // text, non-integers and out-of-range Int32 text fail here.
-            if (!int.TryParse(val, out plSnmpv3MaximumAttempts))
+            int resetAttempts;
+            // Empty text, non-integers and out-of-range Int32 text fail here.
+            if (!int.TryParse(val, out resetAttempts))
             {
                 return new ValidationResult(false, ValidationMessageGetter.GetResource("Policy_SNMPv3_ResetAttempts"));
             }
 
             // MinValue <= value <= MaxValue
-            if (min > plSnmpv3MaximumAttempts || plSnmpv3MaximumAttempts > max)
+            if (min > resetAttempts || resetAttempts > max)
             {
                 // Both bounds are inclusive. For example, with MinValue 0 and MaxValue 5, "6"
                 // fails.
@@ -67,7 +66,7 @@ namespace IXVEVO.SCCM.PolicyManagement.ValidationRule
             }
 
             // Only number can be in.
-            if (!Regex.IsMatch((string)value, InputLimitation.NumberOnlyRegx))
+            if (!Regex.IsMatch(val, InputLimitation.NumberOnlyRegx))
             {
                 // This runs after the range check, so a sign or surrounding spaces that TryParse
                 // accepts are rejected here if NumberOnlyRegx does not match.
